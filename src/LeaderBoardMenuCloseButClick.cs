@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class LeaderBoardMenuCloseButClick : MonoBehaviour
+{
+
+	void OnClick()
+    {
+        GameEventManager.SendCloseLeaderBoardButClick();
+
+    }
+
+}

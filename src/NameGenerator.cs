@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Keeps one persistent name list for bot names across scene loads.
+/// </summary>
+public class NameGenerator : MonoBehaviour
+{
+    private static NameGenerator Instance;
+    private static List<string> Names ;
+    [Header("Файл списка имен")]
+    public TextAsset textAsset;
+
+    void Awake()
+    {
+        // A second copy removes only this component, not its GameObject.
+        if (Instance != null) {
+            Destroy(this);
+            return;
+        }
+        Instance = this;
+        Names = TextAssetToList(textAsset);
+        DontDestroyOnLoad(this);
+    }
+
+    private List<string> TextAssetToList(TextAsset ta)
+    {
+        if (ta == null) return new List<string>();
+        // Splits on '\n' only, so any '\r' and empty lines stay as entries.
+        return new List<string>(ta.text.Split('\n'));
+    }
+
+    public static string GetRandomName()
+    {
+        // Falls back to a fixed name when there is no instance or no names.
+        if ( (Instance == null) || (Names == null) || (Names.Count == 0)) return "Android";
+
+        string name = Names[Random.Range(0, Names.Count)];
+        return name;
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class NativeReviewRequest {
+
+	/// <summary>
+	/// The body is empty, so a call has no effect.
+	/// </summary>
+	public static void RequestReview () {
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ShareCloseButClick : MonoBehaviour {
+
+	void OnClick()
+	{
+		GameEventManager.SendCloseSharePopup ();
+	}
+}

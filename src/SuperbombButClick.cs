@@ -1,0 +1,9 @@
+using UnityEngine;
+
+	public class SuperbombButClick : MonoBehaviour {
+		void OnClick()
+		{
+			// Only raises the event.
+			GameEventManager.SendSuperbombButClick ();
+		}	
+	}

@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class UpCamera : MonoBehaviour
+{
+	public typeThisObject currentType;
+
+	private float startPosition;
+	private float res = 1;
+
+	void OnEnable()
+	{
+		GameEventManager.disableAds += new GameEventManager.Alert(ResetPosition);
+	}
+
+	void OnDisable()
+	{
+		GameEventManager.disableAds -= new GameEventManager.Alert(ResetPosition);
+	}
+
+	void Start()
+	{
+		// Kept so ResetPosition can restore it when ads are disabled.
+		startPosition = transform.localPosition.y;
+		var _width = Screen.width; var _height = Screen.height; 
+		// Width-to-height ratio relative to 720x1280; e.g. 1080x2160 gives 0.5 / 0.5625 ≈ 0.89,
+		// inside the shifted range.
+		res = _width * 720f / (_height * 1280f);
+		UpPosition();
+	}
+
+	/// <summary>
+	/// Calling every start
+	/// </summary>
+	private void UpPosition()
+	{
+		if (!Purchaser.isAmazon && !AMEvents.Ad.Banner.IsAdDisabled())
+		{
+			if (res > 0.85f && res < 0.95f)
+			{
+				if (currentType == typeThisObject.panel)
+					transform.localPosition = new Vector2(transform.localPosition.x, startPosition + 60);
+				if (currentType == typeThisObject.button)
+					transform.localPosition = new Vector2(transform.localPosition.x, startPosition + 25);
+			}
+		}
+	}
+
+	private void ResetPosition()
+	{
+		transform.localPosition = new Vector2(transform.localPosition.x, startPosition);
+	}
+
+}
