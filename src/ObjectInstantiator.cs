@@ -1,13 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
-public class InstantiationProperties
-{
-    public GameObject prefab;
-    public Vector3 localPos;
-    public Vector3 localAngles;
-}
-
 public class ObjectInstantiator : MonoBehaviour
 {
     public InstantiationProperties ancientPrefab;

@@ -1,0 +1,6 @@
+public enum ColorMode {
+	Menu,
+	Ancient,
+	Medieval,
+	Modern
+}

@@ -1,0 +1,5 @@
+public enum EpochType {
+	Antique,
+	Medieval,
+	Modern
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Game-wide flags.
+/// </summary>
+public class GameController {
+	public static bool isOpenAchievmentWindow;
+}

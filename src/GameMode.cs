@@ -1,0 +1,4 @@
+public enum GameMode {
+	Single,
+	Online
+}

@@ -1,0 +1,9 @@
+public enum GameResult {
+	Surrendered,
+	AncientWin,
+	AncientLose,
+	MedievalWin,
+	MedievalLose,
+	ModernWin,
+	ModernLose
+}

@@ -1,0 +1,13 @@
+public enum Language {
+	MULTI,
+	ENGLISH,
+	RUSSIAN,
+	JAPAN,
+	CHINESE,
+	KOREAN,
+	GERMAN,
+	FRENCH,
+	ITALIAN,
+	SPANISH,
+	PORTUGUESE
+}

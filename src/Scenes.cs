@@ -1,0 +1,7 @@
+public enum Scenes {
+	Menu,
+	NetLoader,
+	ShipsArrangement,
+	Game,
+	Result
+}

@@ -1,0 +1,7 @@
+public enum ShipsVisibilityMode {
+	AllShips,
+	TopLeftQuarter,
+	TopRightQuarter,
+	BottomLeftQuarter,
+	BottomRightQuarter
+}

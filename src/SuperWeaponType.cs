@@ -1,0 +1,5 @@
+public enum SuperWeaponType {
+	Superbomb,
+	Homing,
+	Intelligence
+}
