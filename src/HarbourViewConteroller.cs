@@ -34,10 +34,12 @@ public class HarbourViewConteroller : BaseViewController
 	
 	void OnEnable()
 	{
+		this.centerOnChild.onCenter += OnCenter;
 	}
 
 	void OnDisable()
 	{
+		this.centerOnChild.onCenter -= OnCenter;
 	}
 
 	private void OnCenter(GameObject go)
