@@ -377,6 +377,14 @@ public class AppInfo : MonoBehaviour {
 		PlayerPrefs.SetInt("enemyAvatarID", id);
 	}
 
+	public static bool IsAvatarUnlocked(int id) {
+		return PlayerPrefs.GetInt("avatarUnlocked" + id, 0) == 1;
+	}
+
+	public static void UnlockAvatar(int id) {
+		PlayerPrefs.SetInt("avatarUnlocked" + id, 1);
+	}
+
 	#endregion
 
 
