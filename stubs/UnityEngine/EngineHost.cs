@@ -13,6 +13,16 @@ namespace UnityEngine {
 		public static SystemLanguage systemLanguage = Enum.TryParse(Environment.GetEnvironmentVariable("GAME_SYSTEM_LANGUAGE"), true, out SystemLanguage l) ? l : SystemLanguage.English;
 		public static string deviceId = Environment.GetEnvironmentVariable("GAME_DEVICE_ID") ?? Environment.MachineName.ToLowerInvariant() + "-device";
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		public static readonly Dictionary<string, string> hosts = ParseHosts(Environment.GetEnvironmentVariable("GAME_HOSTS"));
+
+		static Dictionary<string, string> ParseHosts(string setting) {
+			Dictionary<string, string> map = new Dictionary<string, string>();
+			foreach (string entry in (setting ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries)) {
+				string[] pair = entry.Split('=', 2);
+				if (pair.Length == 2) map[pair[0].Trim()] = pair[1].Trim();
+			}
+			return map;
+		}
 
 		// What the game asked of the device, recorded.
 		public static readonly List<string> openedUrls = new List<string>();

@@ -29,7 +29,7 @@ namespace UnityEngine {
 				if (uri.IsFile) {
 					bytes = await File.ReadAllBytesAsync(uri.LocalPath, cancel.Token);
 				} else {
-					HttpRequestMessage request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, uri);
+					HttpRequestMessage request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, HostMap.Resolve(uri));
 					if (postData != null) request.Content = new ByteArrayContent(postData);
 					// A header name that HTTP refuses (one with a space, say) is left out.
 					if (headers != null) {
