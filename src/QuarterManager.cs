@@ -105,7 +105,7 @@ public class QuarterManager : MonoBehaviour {
 	}
 	
 	IEnumerator Flicker (Transform target) {
-		bool booleano = true;
+		bool booleano = false;
 		// 14 toggles at 0.05 s each end on scale one, so the chosen quarter stays visible.
 		for (int k = 1; k < 15; k++) {
 			booleano = !booleano;
