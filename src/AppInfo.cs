@@ -723,6 +723,18 @@ public class AppInfo : MonoBehaviour {
 
 	#endregion
 
+	#region Achievement popups shown
+
+	public static bool IsAchieveShowed(string achieveName) {
+		return PlayerPrefs.GetInt(achieveName + "Showed", 0) == 1;
+	}
+
+	public static void SetAchieveShowed(string achieveName, bool showed) {
+		PlayerPrefs.SetInt(achieveName + "Showed", showed ? 1 : 0);
+	}
+
+	#endregion
+
 	#region MusicData
 
 	public static void SetMusicDefaultParamsLoaded(){
