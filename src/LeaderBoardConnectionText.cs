@@ -19,6 +19,7 @@ public class LeaderBoardConnectionText : MonoBehaviour
         LeaderBoardController.connecting += Connecting;
         LeaderBoardController.endConnecting += EndConnection;
         LeaderBoardController.connectedFailed += ConnectionFailed;
+        LeaderBoardController.connectedSuccess += ConnectionSuccess;
     }
 
     /// <summary>
@@ -29,6 +30,7 @@ public class LeaderBoardConnectionText : MonoBehaviour
         LeaderBoardController.endConnecting -= EndConnection;
         LeaderBoardController.connecting -= Connecting;
         LeaderBoardController.connectedFailed -= ConnectionFailed;
+        LeaderBoardController.connectedSuccess -= ConnectionSuccess;
     }
 
     void Connecting()

@@ -291,7 +291,7 @@ public class LeaderBoardController : MonoBehaviour
         print(userNumberInTable + ", " + listItemPlayerData.Count);
         if (userNumberInTable > listItemPlayerData.Count - 3)
         {
-            leaderboardParent.transform.parent.GetComponent<UIScrollView>().centerOnChild.CenterOn(listItemPlayerData[8].transform);
+            leaderboardParent.transform.parent.GetComponent<UIScrollView>().centerOnChild.CenterOn(listItemPlayerData[Mathf.Max(listItemPlayerData.Count - 2, 0)].transform);
         }
         else
         {
