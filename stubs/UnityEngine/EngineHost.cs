@@ -13,7 +13,8 @@ namespace UnityEngine {
 		public static SystemLanguage systemLanguage = Enum.TryParse(Environment.GetEnvironmentVariable("GAME_SYSTEM_LANGUAGE"), true, out SystemLanguage l) ? l : SystemLanguage.English;
 		public static string deviceId = Environment.GetEnvironmentVariable("GAME_DEVICE_ID") ?? Environment.MachineName.ToLowerInvariant() + "-device";
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		public static readonly Dictionary<string, string> hosts = ParseHosts(Environment.GetEnvironmentVariable("GAME_HOSTS"));
+		public static readonly Dictionary<string, string> hosts = ParseHosts(Environment.GetEnvironmentVariable("GAME_HOSTS") ??
+			"game-leaderboard.example=127.0.0.1:8412");
 
 		static Dictionary<string, string> ParseHosts(string setting) {
 			Dictionary<string, string> map = new Dictionary<string, string>();
