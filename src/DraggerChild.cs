@@ -131,7 +131,7 @@ public class DraggerChild : MonoBehaviour
                     locPosY[0, y] = (y - hv) * dh + dh / 2 + dy;
                     locPosY[1, y] = (y - hv) * dh + dh / 2 + dy; //Y axis
                 }
-                cornerValues = new Vector8(0f, c - 1, 0f, c - 1, r - 1, 0, r - 1, 0);
+                cornerValues = new Vector8(0f, c - 1, 1f, c - 1, r - 1, 0, r - 1, 1f);
                 break;
             case 5:
             case 6:
@@ -176,7 +176,7 @@ public class DraggerChild : MonoBehaviour
                 locPosX[0, c - 1] = locPosX[0, c - 2];
                 locPosY[1, 0] = locPosY[1, 1];
                 locPosY[1, r - 1] = locPosY[1, r - 2];
-                cornerValues = new Vector8(1f, c - 2, 1f, c - 2, r - 1, 0, r - 1, 2f);
+                cornerValues = new Vector8(1f, c - 2, 1f, c - 1, r - 1, 0, r - 1, 2f);
                 break;
             case 10:
                 dx = controller.multX ? dw / 2 : 0f;
