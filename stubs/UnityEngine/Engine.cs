@@ -1,5 +1,5 @@
 // Plain stand-in for Unity's player loop: lifecycle messages in Unity's order, coroutines, destruction at
-// the end of the frame, scene loads through the host's builders and 2D trigger overlaps.
+// the end of the frame, scene loads through the host's builders, rigid bodies and 2D trigger overlaps.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -193,6 +193,7 @@ namespace UnityEngine {
 				Messages.Send(mb, "Start", null);
 			}
 			Each("FixedUpdate");
+			Bodies();
 			Triggers();
 			RunCoroutines(Coroutine.Phase.FixedUpdate);
 			Each("Update");
@@ -217,6 +218,15 @@ namespace UnityEngine {
 			activeScene = name;
 			if (sceneBuilders.TryGetValue(name, out Action build)) build();
 			else Debug.LogError("Scene '" + name + "' couldn't be loaded: the host registered no builder for it.");
+		}
+
+		// ---- rigid bodies ----
+
+		static void Bodies() {
+			foreach (GameObject go in objects.ToArray()) {
+				if (go.destroyed || !go.activeInHierarchy) continue;
+				foreach (Rigidbody body in go.GetComponents<Rigidbody>()) body.Step(Time.deltaTime);
+			}
 		}
 
 		// ---- 2D triggers ----
