@@ -122,3 +122,121 @@ public class MenuViewTests : EngineTest {
 		}
 	}
 }
+
+public class BackKeyAndRateUsTests : EngineTest {
+	[Fact]
+	public void EscapeClosesTheTopmostWindowThenPausesAndResumes() {
+		new GameObject("Escape", typeof(GameEcapeButController));
+		GameObject waitRoot = new GameObject("Wait root");
+		GameObject wait = Inactive("Wait");
+		wait.AddComponent<WaitAlert>().root = waitRoot.transform;
+		wait.SetActive(true);
+		new GameObject("Wait close", typeof(WaitAlertClose));
+		bool noInternet = false;
+		NoInternetAlertClose.CloseClick closeNoInternet = () => noInternet = false;
+		NoInternetAlertClose.closeClick += closeNoInternet;
+		new GameObject("No internet close", typeof(NoInternetAlertClose));
+		new GameObject("Purchaser", typeof(Purchaser));
+		int paused = 0, resumed = 0;
+		GameEventManager.Alert pause = () => paused++, resume = () => resumed++;
+		GameEventManager.pause += pause;
+		GameEventManager.resume += resume;
+		try {
+			EngineHost.Frame();
+			InternetChecker.internetOn = false;
+			GameEventManager.SendOptionsButClick();
+			GameEventManager.SendShopButClick();
+			PurchaseClick.SendBuyId(1, typeButton.Normal);
+			noInternet = true;
+			InternetChecker.internetOn = true;
+			PurchaseClick.SendBuyId(1, typeButton.Normal);
+			EngineHost.Frame();
+			Assert.Equal(Vector3.one, waitRoot.transform.localScale);
+
+			EngineHost.Key(KeyCode.Escape);
+			Assert.False(noInternet);
+			Assert.Equal(Vector3.one, waitRoot.transform.localScale);
+			EngineHost.Key(KeyCode.Escape);
+			Assert.Equal(Vector3.zero, waitRoot.transform.localScale);
+			EngineHost.Run(1.5f);
+
+			int shopClosed = 0, optionsClosed = 0;
+			GameEventManager.Alert shop = () => shopClosed++, options = () => optionsClosed++;
+			GameEventManager.closeShopButClick += shop;
+			GameEventManager.closeOptionsButClick += options;
+			EngineHost.Key(KeyCode.Escape);
+			Assert.Equal((1, 0), (shopClosed, optionsClosed));
+			EngineHost.Key(KeyCode.Escape);
+			Assert.Equal((1, 1), (shopClosed, optionsClosed));
+			GameEventManager.closeShopButClick -= shop;
+			GameEventManager.closeOptionsButClick -= options;
+
+			EngineHost.Key(KeyCode.Escape);
+			Assert.Equal((1, 0), (paused, resumed));
+			EngineHost.Key(KeyCode.Escape);
+			Assert.Equal((1, 1), (paused, resumed));
+		} finally {
+			NoInternetAlertClose.closeClick -= closeNoInternet;
+			GameEventManager.pause -= pause;
+			GameEventManager.resume -= resume;
+		}
+	}
+
+	RateUsController rate;
+	RateUsScreenBlocker blocker;
+
+	// The menu scene with the rate-us window, its five stars and a screen blocker.
+	void MenuScene() {
+		GameObject go = Inactive("Rate us");
+		rate = go.AddComponent<RateUsController>();
+		rate.RateUsWindow = new GameObject("Window");
+		rate.RateUsWindow.SetActive(false);
+		rate.GoogleThanksWindow = new GameObject("Thanks");
+		rate.rateUsLabel = rate.closeLabel = rate.laterLabel = rate.thanksLabel = rate.feedbackLabel = rate.rateBtnLabel = new GameObject("Label").AddComponent<UILabel>();
+		for (int id = 1; id <= 5; id++) {
+			GameObject star = new GameObject("Star " + id);
+			star.AddComponent<RateUsStarId>().starId = id;
+			new GameObject("Light", typeof(UI2DSprite)).transform.SetParent(star.transform);
+			rate.stars.Add(star.GetComponent<RateUsStarId>());
+		}
+		GameObject block = Inactive("Blocker");
+		blocker = block.AddComponent<RateUsScreenBlocker>();
+		blocker.rateUs = rate;
+		rate.screenBlockers = new[] { blocker };
+		go.SetActive(true);
+		block.SetActive(true);
+	}
+
+	float[] Lights() {
+		return rate.stars.ConvertAll(s => s.transform.GetChild(0).GetComponent<UI2DSprite>().alpha).ToArray();
+	}
+
+	[Fact]
+	public void RateUsOpensWhenDueLightsTheStarsRatesOnceOrPostpones() {
+		EngineHost.RegisterScene("02_Menu", MenuScene);
+		EngineHost.LoadScene("02_Menu");
+		Assert.Equal(Vector3.one, blocker.transform.localScale);
+		EngineHost.Tap(blocker.gameObject);
+		Assert.True(rate.RateUsWindow.activeSelf);
+		rate.RateUs(rate.stars[1].gameObject);
+		Assert.Equal(new[] { 1f, 1f, 0f, 0f, 0f }, Lights());
+
+		rate.Later();
+		Assert.False(rate.RateUsWindow.activeSelf);
+		Assert.Equal(Vector3.zero, blocker.transform.localScale);
+		EngineHost.LoadScene("02_Menu");
+		Assert.Equal(Vector3.zero, blocker.transform.localScale);
+
+		PlayerPrefs.DeleteKey("LimitForNextShow");
+		EngineHost.LoadScene("02_Menu");
+		EngineHost.Tap(blocker.gameObject);
+		rate.RateUs(rate.stars[4].gameObject);
+		rate.Rate();
+		Assert.Contains(EngineHost.openedUrls, u => u.EndsWith("details?id=" + Application.identifier));
+		Assert.True(rate.GoogleThanksWindow.activeSelf);
+		EngineHost.Run(1.5f);
+		Assert.False(rate.RateUsWindow.activeSelf);
+		EngineHost.LoadScene("02_Menu");
+		Assert.Equal(Vector3.zero, blocker.transform.localScale);
+	}
+}

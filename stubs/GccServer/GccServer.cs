@@ -54,10 +54,14 @@ public sealed class GccServer : IDisposable {
 				}
 			}
 			byte[] bytes = Encoding.UTF8.GetBytes(a.answer);
-			c.Response.StatusCode = a.status;
-			c.Response.ContentType = "application/json";
-			c.Response.OutputStream.Write(bytes, 0, bytes.Length);
-			c.Response.Close();
+			try {
+				c.Response.StatusCode = a.status;
+				c.Response.ContentType = "application/json";
+				c.Response.OutputStream.Write(bytes, 0, bytes.Length);
+				c.Response.Close();
+			} catch (Exception) {
+				// The client went away, or the server was closed meanwhile.
+			}
 		}
 	}
 

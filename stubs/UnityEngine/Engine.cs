@@ -207,7 +207,7 @@ namespace UnityEngine {
 
 		// ---- scenes ----
 
-		static void LoadPendingScene() {
+		internal static void LoadPendingScene() {
 			string name = pendingScene;
 			pendingScene = null;
 			foreach (GameObject go in objects.ToArray()) {

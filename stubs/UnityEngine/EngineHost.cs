@@ -40,9 +40,11 @@ namespace UnityEngine {
 			Engine.sceneBuilders[name] = builder;
 		}
 
-		// Loads a scene at once, as the player does with the first scene of the build.
+		// Loads a scene at once, as the player does with the first scene of the build, and runs its first
+		// frame.
 		public static void LoadScene(string name) {
 			Engine.pendingScene = name;
+			Engine.LoadPendingScene();
 			Frame();
 		}
 
