@@ -17,6 +17,18 @@ namespace UnityEngine {
 
 		public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) {
 		}
+
+		// Nothing is rendered, so the screen read into the texture is blank and the upload changes nothing.
+		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true) {
+		}
+
+		public void Apply() {
+		}
+
+		// A real PNG of the texture's size, blank (black) pixels.
+		public byte[] EncodeToPNG() {
+			return Png.Encode(width, height, new byte[width * height * 3]);
+		}
 	}
 
 	public class Sprite : Object {

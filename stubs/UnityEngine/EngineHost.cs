@@ -27,12 +27,14 @@ namespace UnityEngine {
 
 		// What the game asked of the device, recorded.
 		public static readonly List<string> openedUrls = new List<string>();
+		public static readonly List<string> androidCalls = new List<string>();
 
 		// Destroys every object, forgets coroutines, builders and the clock, and clears the PlayerPrefs.
 		public static void Reset() {
 			Engine.Reset();
 			PlayerPrefs.DeleteAll();
 			openedUrls.Clear();
+			androidCalls.Clear();
 			internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		}
 

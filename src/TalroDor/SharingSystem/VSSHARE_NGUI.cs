@@ -36,7 +36,7 @@ namespace TalroDor.SharingSystem
 		#endregion
 
 
-        public CommonAppSettings commonAppSettings;
+        public NewCommonAppSettings commonAppSettings;
 
         public ShareSettings shareSettings;
 
@@ -222,7 +222,7 @@ namespace TalroDor.SharingSystem
             switch (state)
             {
                 case ButtonShareState.isShareWindows:
-                    ShareScreenshot(commonAppSettings.ShareText, ShareType.Native);
+                    ShareScreenshot(commonAppSettings.shareText, ShareType.Native);
                     break;
                 case ButtonShareState.isIcon:
                     AnimateZoomToWindow();
@@ -242,22 +242,22 @@ namespace TalroDor.SharingSystem
 
         public void OnClickedNativeSharing()
         {
-            ShareScreenshot(commonAppSettings.ShareText, ShareType.Native);
+            ShareScreenshot(commonAppSettings.shareText, ShareType.Native);
         }
 
         public void OnClickedOnFacebook()
         {
-            ShareScreenshot(commonAppSettings.ShareText, ShareType.Facebook);
+            ShareScreenshot(commonAppSettings.shareText, ShareType.Facebook);
         }
 
         public void OnClickedOnTwitter()
         {
-            ShareScreenshot(commonAppSettings.ShareText, ShareType.Twitter);
+            ShareScreenshot(commonAppSettings.shareText, ShareType.Twitter);
         }
 
         public void OnClickedOnWhatsapp()
         {
-            ShareScreenshot(commonAppSettings.ShareText, ShareType.Whatsapp);
+            ShareScreenshot(commonAppSettings.shareText, ShareType.Whatsapp);
         }
 
         public void ShareScreenshot(string text, ShareType shareType)
@@ -680,7 +680,7 @@ namespace TalroDor.SharingSystem
         {
             if (withText)
             {
-                self.OpenShareImageMobileNativeDialog(commonAppSettings.ShareText);
+                self.OpenShareImageMobileNativeDialog(commonAppSettings.shareText);
             }
             else
             {

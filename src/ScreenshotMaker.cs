@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class ScreenshotMaker : MonoBehaviour
+{
+	/// <summary>
+	/// Reads the whole screen into a new texture.
+	/// </summary>
+	public Texture2D TakeScreenshot()
+	{
+		Texture2D texture = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, false);
+		texture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
+		texture.Apply();
+		return texture;
+	}
+}
