@@ -46,11 +46,11 @@ public class RewardVideoButtonControl : MonoBehaviour
     {
         canShowBanner = true;
         isPlayReward = false;
-        // The in-game copy shows only inside game_scene, starts hidden, and pops in through
+        // The in-game copy shows only inside 05_Game, starts hidden, and pops in through
         // ShowRewardButton.
         if (gameObject.name == "RewardOfGoldInGame")
         {
-            if (SceneManager.GetActiveScene().name != "game_scene")
+            if (SceneManager.GetActiveScene().name != "05_Game")
             {
                 gameObject.SetActive(false);
             }
@@ -80,7 +80,7 @@ public class RewardVideoButtonControl : MonoBehaviour
         yield return new WaitForSeconds(30);
         if (ButtonReady())
         {
-            if (SceneManager.GetActiveScene().name == "game_scene")
+            if (SceneManager.GetActiveScene().name == "05_Game")
             {
                 if (GameObject.Find("RewardOfGoldInGame/rewardButtonInGame").transform.localScale.x == 0)
                 {
