@@ -81,7 +81,7 @@ public static class ArrangementScene {
 	}
 
 	// Components are added under the inactive root, so they wake with their fields set, as a scene loads.
-	static GameObject Child(GameObject parent, string name, params Type[] types) {
+	internal static GameObject Child(GameObject parent, string name, params Type[] types) {
 		GameObject go = new GameObject(name);
 		go.transform.SetParent(parent.transform, false);
 		foreach (Type type in types) go.AddComponent(type);

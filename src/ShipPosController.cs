@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
 /// The fleet of the arrangement scene. ShipPosParamsSetter gives it the grid size and the era's
@@ -157,6 +158,18 @@ public class ShipPosController : MonoBehaviour
 
 		if (AppInfo.IsSinglePlayerMode ())
 			AppInfo.LoadScene (Scenes.Game);
+		else
+			StartCoroutine (IEGoToGame ());
+	}
+
+	/// <summary>
+	/// Online, the game scene follows once DataIOController has both layouts across.
+	/// </summary>
+	IEnumerator IEGoToGame ()
+	{
+		while (!DataIOController.goToGame)
+			yield return null;
+		AppInfo.LoadScene (Scenes.Game);
 	}
 
 	DraggerChild Ship (int id)
