@@ -5,7 +5,7 @@ using UnityEngine;
 /// The online lobby (03_NetLoader) as Unity loads it: the network object kept across scenes
 /// (ConnectionController, DataIOController with its PhotonView, NetSingleton), the status, online
 /// count and room name labels, the room list with its donor row, Create, Ready with both sides' ready
-/// views, the enemy's name and rating, Leave and Play offline.
+/// views, the enemy's name and rating, Leave and Play offline, and the NetLoadController.
 /// </summary>
 public static class LobbyScene {
 	public static void Build() {
@@ -61,6 +61,11 @@ public static class LobbyScene {
 		GameObject offline = Child(root, "OfflineButton", typeof(UISprite), typeof(BoxCollider), typeof(PlayOfflineClick), typeof(OfflineButViewController));
 		offline.GetComponent<OfflineButViewController>().button = offline.transform;
 		offline.GetComponent<OfflineButViewController>().hideOnAwake = true;
+
+		// The profile panel (createProfilePanel) is the profile's: the player comes here with a profile made
+		// (AppInfo.IsGameStarted), so it is not built here.
+		GameObject loader = Child(root, "NetLoader");
+		loader.AddComponent<NetLoadController>().connectingRoot = Child(root, "Connecting");
 		root.SetActive(true);
 	}
 

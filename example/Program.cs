@@ -10,8 +10,8 @@ using UnityEngine;
 
 bool online = args.Length > 1 && args[0] == "online";
 if (online) {
-	// NetLoadController's part in the lobby, until it is in the build (it needs the profile issue's panel).
-	AppInfo.SetGameMode(GameMode.Online);
+	// The profile panel's "play online" marks the game started before the lobby.
+	AppInfo.SetGameStarted();
 } else {
 	AppInfo.SetLevel(args.Length > 0 ? int.Parse(args[0]) : 1);
 	AppInfo.SetGameMode(GameMode.Single);

@@ -53,6 +53,7 @@ public class OnlineTests : EngineTest, IDisposable {
 	}
 
 	void Lobby(bool connect = true) {
+		AppInfo.SetGameStarted();
 		EngineHost.RegisterScene("03_NetLoader", LobbyScene.Build);
 		EngineHost.LoadScene("03_NetLoader");
 		if (!connect) return;
@@ -319,5 +320,14 @@ public class OnlineTests : EngineTest, IDisposable {
 
 		this.other.Rpc(1, "GetShipsParams", DataIOController.Serialize(new int[1, 1]), pos, rot);
 		Assert.True(EngineHost.RunUntil(() => ShipPosController.enemyShips != null));
+	}
+
+	[Fact]
+	public void PlayOfflineFromTheLobbySetsSingleModeAndDisconnects() {
+		Lobby();
+		Assert.Equal(GameMode.Online, AppInfo.GetGameMode());
+		EngineHost.Tap(GameObject.Find("OfflineButton"));
+		Assert.True(EngineHost.RunUntil(() => !PhotonNetwork.connected));
+		Assert.Equal(GameMode.Single, AppInfo.GetGameMode());
 	}
 }
