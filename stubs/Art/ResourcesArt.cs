@@ -17,5 +17,12 @@ static class ResourcesArt {
 			Object.Destroy(prefab);
 			return prefab;
 		};
+		// The player of the PUN demo, tagged as the camera looks for it.
+		Resources.served["Player"] = () => {
+			GameObject prefab = new GameObject("Player");
+			prefab.tag = "Player";
+			Object.Destroy(prefab);
+			return prefab;
+		};
 	}
 }

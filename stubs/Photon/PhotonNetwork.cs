@@ -76,6 +76,11 @@ public static class PhotonNetwork {
 		client.Close();
 	}
 
+	// Makes the resource of that name in this client's scene (the other players' copies are not made).
+	public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, byte group) {
+		return (GameObject)Object.Instantiate(Resources.Load(prefabName, typeof(GameObject)), position, rotation);
+	}
+
 	internal static void SendRpc(int viewID, string method, object[] args) {
 		if (inRoom) client.Rpc(viewID, method, args);
 	}
