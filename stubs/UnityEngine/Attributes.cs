@@ -18,11 +18,6 @@ namespace UnityEngine
 	}
 
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-	public sealed class HideInInspector : Attribute
-	{
-	}
-
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
 	public class HeaderAttribute : PropertyAttribute
 	{
 		public readonly string header;
@@ -30,65 +25,6 @@ namespace UnityEngine
 		public HeaderAttribute(string header)
 		{
 			this.header = header;
-		}
-	}
-
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-	public sealed class RangeAttribute : PropertyAttribute
-	{
-		public readonly float min;
-		public readonly float max;
-
-		public RangeAttribute(float min, float max)
-		{
-			this.min = min;
-			this.max = max;
-		}
-	}
-
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-	public class TooltipAttribute : PropertyAttribute
-	{
-		public readonly string tooltip;
-
-		public TooltipAttribute(string tooltip)
-		{
-			this.tooltip = tooltip;
-		}
-	}
-
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-	public sealed class MultilineAttribute : PropertyAttribute
-	{
-		public readonly int lines;
-
-		public MultilineAttribute()
-		{
-			lines = 3;
-		}
-
-		public MultilineAttribute(int lines)
-		{
-			this.lines = lines;
-		}
-	}
-
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-	public sealed class TextAreaAttribute : PropertyAttribute
-	{
-		public readonly int minLines;
-		public readonly int maxLines;
-
-		public TextAreaAttribute()
-		{
-			minLines = 3;
-			maxLines = 3;
-		}
-
-		public TextAreaAttribute(int minLines, int maxLines)
-		{
-			this.minLines = minLines;
-			this.maxLines = maxLines;
 		}
 	}
 
@@ -126,16 +62,6 @@ namespace UnityEngine
 		}
 
 		public string componentMenu { get { return menu; } }
-	}
-
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-	public sealed class ExecuteInEditMode : Attribute
-	{
-	}
-
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-	public sealed class DisallowMultipleComponent : Attribute
-	{
 	}
 }
 
