@@ -35,11 +35,15 @@ public class HarbourViewConteroller : BaseViewController
 	void OnEnable()
 	{
 		this.centerOnChild.onCenter += OnCenter;
+		GameEventManager.harbourButClick += Show;
+		GameEventManager.closeHarbourButClick += Hide;
 	}
 
 	void OnDisable()
 	{
 		this.centerOnChild.onCenter -= OnCenter;
+		GameEventManager.harbourButClick -= Show;
+		GameEventManager.closeHarbourButClick -= Hide;
 	}
 
 	private void OnCenter(GameObject go)

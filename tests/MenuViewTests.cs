@@ -74,8 +74,9 @@ public class MenuViewTests : EngineTest {
 	}
 
 	[Fact]
-	public void CentringAnEraShowsItAndLockedErasStayDimmedAndBlocked() {
+	public void TheHarbourOpensClosesOnButtonAndEscapeAndShowsCentredEraLockedDimmed() {
 		AppInfo.UnlockEpoch(2);
+		new GameObject("Escape", typeof(GameEcapeButController));
 		GameObject go = Inactive("Harbour");
 		HarbourViewConteroller harbour = go.AddComponent<HarbourViewConteroller>();
 		harbour.panel = go.AddComponent<UIPanel>();
@@ -88,6 +89,19 @@ public class MenuViewTests : EngineTest {
 		harbour.modernBlock = new GameObject("Modern block");
 		go.SetActive(true);
 		EngineHost.Frame();
+		Assert.Equal(0f, harbour.panel.alpha);
+
+		GameEventManager.SendHarbourButClick();
+		EngineHost.Run(1f);
+		Assert.Equal(1f, harbour.panel.alpha, 2);
+		EngineHost.Tap(new GameObject("Close harbour", typeof(CloseHarbourButClick)));
+		EngineHost.Run(1f);
+		Assert.Equal(0f, harbour.panel.alpha, 2);
+		GameEventManager.SendHarbourButClick();
+		EngineHost.Run(1f);
+		EngineHost.Key(KeyCode.Escape);
+		EngineHost.Run(1f);
+		Assert.Equal(0f, harbour.panel.alpha, 2);
 
 		harbour.centerOnChild.CenterOn(harbour.middleWidget.transform);
 		Assert.False(harbour.middleBlock.activeSelf);
