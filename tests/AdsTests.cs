@@ -17,8 +17,9 @@ public class AdsTests : EngineTest {
 		return go;
 	}
 
-	static RewardVideoButtonControl RewardButton(string name) {
+	static RewardVideoButtonControl RewardButton(string name, Transform parent = null) {
 		GameObject go = Inactive(name);
+		go.transform.SetParent(parent, false);
 		RewardVideoButtonControl reward = go.AddComponent<RewardVideoButtonControl>();
 		reward.timeLabel = Child("Time", Child("Timer", go.transform).transform).AddComponent<UILabel>();
 		reward.rewardValueLabel = Child("Value", go.transform).AddComponent<UILabel>();
@@ -63,7 +64,7 @@ public class AdsTests : EngineTest {
 	[Fact]
 	public void TheInGameRewardButtonStaysOnlyInTheGameSceneAndPopsInWhenReady() {
 		RewardVideoButtonControl reward = null;
-		EngineHost.RegisterScene("05_Game", () => reward = RewardButton("RewardOfGoldInGame"));
+		EngineHost.RegisterScene("05_Game", () => reward = RewardButton("RewardOfGoldInGame", new GameObject("UI Root").transform));
 		EngineHost.RegisterScene("02_Menu", () => reward = RewardButton("RewardOfGoldInGame"));
 		EngineHost.LoadScene("05_Game");
 		EngineHost.Frame();

@@ -135,7 +135,8 @@ namespace UnityEngine {
 				if (name.Contains("/")) {
 					string path = name.TrimStart('/');
 					string first = path.Split('/')[0];
-					if (go.transform.parentTransform == null && go.name == first) {
+					bool rootOnly = name.StartsWith("/");
+					if ((!rootOnly || go.transform.parentTransform == null) && go.name == first) {
 						Transform found = path == first ? go.transform : go.transform.Find(path.Substring(first.Length + 1));
 						if (found != null && found.gameObject.activeInHierarchy) return found.gameObject;
 					}
