@@ -1,5 +1,6 @@
-// The start: plays Unity's part in the ship arrangement scene. It stores the era level given (1-3,
-// default 1), loads 04_Pos, taps Random, then Play, and prints the board and the scene loaded next.
+// The start: plays Unity's part in the first scene (ct_main: the sign-in and the remote config, whose version
+// it prints) and in the ship arrangement scene. It stores the era level given (1-3, default 1), loads 04_Pos,
+// taps Random, then Play, and prints the board and the scene loaded next.
 //   dotnet run --project example -- [era]
 // Online (the relay running, see the README): the lobby (03_NetLoader) connects, creates a room or joins
 // the first one listed, taps Ready, then Random and Play in 04_Pos, and prints the enemy's name, the enemy
@@ -7,6 +8,11 @@
 //   dotnet run --project example -- online create|join
 using System;
 using UnityEngine;
+
+// The game's first scene holds ct_main: the sign-in and the remote config.
+new GameObject("ct_main", typeof(ct_main));
+EngineHost.Frame();
+Console.WriteLine("Config version: " + GCCconfigsHandler.version_congig_save);
 
 bool online = args.Length > 1 && args[0] == "online";
 if (online) {

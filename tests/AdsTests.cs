@@ -7,8 +7,8 @@ using Xunit;
 // host's Interstitial.Close() is the service closing an interstitial.
 public class AdsTests : EngineTest {
 	public AdsTests() {
-		// The remote config as GCCconfigsHandler keeps it.
-		PlayerPrefs.SetString("gcc_configs", "{\"app\":{\"version\":\"1\",\"config\":{\"rewardValue\":70,\"timerValue\":3}}}");
+		// The remote config, from the GCC server stand-in as the game's first scene gets it.
+		using (GccTests.Server("{\"app\":{\"version\":\"3\",\"config\":{\"rewardValue\":70,\"timerValue\":3}}}")) GccTests.Start();
 	}
 
 	static GameObject Child(string name, Transform parent) {
@@ -18,8 +18,7 @@ public class AdsTests : EngineTest {
 	}
 
 	static RewardVideoButtonControl RewardButton(string name, Transform parent = null) {
-		GameObject go = Inactive(name);
-		go.transform.SetParent(parent, false);
+		GameObject go = Inactive(name, parent);
 		RewardVideoButtonControl reward = go.AddComponent<RewardVideoButtonControl>();
 		reward.timeLabel = Child("Time", Child("Timer", go.transform).transform).AddComponent<UILabel>();
 		reward.rewardValueLabel = Child("Value", go.transform).AddComponent<UILabel>();

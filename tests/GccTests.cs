@@ -8,7 +8,7 @@ using Xunit;
 // The GCC handlers against the sign-in service stand-in, started in-process on a port that was free when the
 // tests were loaded (the handlers keep their URLs once used); while it is stopped the port is closed.
 public class GccTests : EngineTest {
-	static int port;
+	internal static int port;
 	const string Config = "{\"app\":{\"version\":\"2\",\"config\":{\"rewardValue\":70,\"ratio\":0.5,\"sale\":true,\"shop\":{\"sale\":true},\"packs\":[1,2]}}}";
 
 	[ModuleInitializer]
@@ -20,30 +20,26 @@ public class GccTests : EngineTest {
 		GCCStaticData.url_gcc_auth = GCCStaticData.url_gcc_configs = GCCStaticData.url_gcc_inapp = GCCStaticData.url_gcc_profile = "http://127.0.0.1:" + port + "/";
 	}
 
-	static GccServer Server() {
-		return new GccServer(port, Config);
+	internal static GccServer Server(string config = Config) {
+		return new GccServer(port, config);
 	}
 
-	// What the publisher's SDK does at start: an anonymous sign-in whose token is saved.
-	static void SignIn() {
-		GCCStaticData.SaveToken((string)JSON.Parse(GCCauthHandler.PostRequest())["session_token"]);
-	}
-
-	static string Configs() {
+	// The game's first scene: ct_main signs in when no token is stored, then reads the remote config (once
+	// per run: a new run is a new process).
+	internal static string Start() {
 		GCCStaticData.one_call = false;
-		GCCconfigsHandler.GCCConfigs();
+		new GameObject("ct_main", typeof(ct_main));
+		EngineHost.Frame();
 		return GCCconfigsHandler.version_congig_save;
 	}
 
 	[Fact]
-	public void RemoteConfigIsStoredKeptWhenTheServerIsDownAndBundledOnAFirstRunWithout() {
-		Assert.Equal("1", Configs());
-		Assert.Equal(50, GCCconfigsHandler.GetParamConfigToInt("rewardValue"));
+	public void TheFirstSceneSignsInReadsTheServersConfigKeepsItWhenDownAndBundledWithout() {
 		using (Server()) {
-			SignIn();
-			Assert.Equal("2", Configs());
+			Assert.Equal("2", Start());
+			Assert.NotEqual("error", GCCStaticData.GetSessionToken());
 		}
-		Assert.Equal("2", Configs());
+		Assert.Equal("2", Start());
 		Assert.NotEqual(string.Empty, GCCStaticData.error_code_config);
 		Assert.Equal(70, GCCconfigsHandler.GetParamConfigToInt("rewardValue"));
 		Assert.Equal("70", GCCconfigsHandler.GetParamConfigToString("rewardValue"));
@@ -55,11 +51,15 @@ public class GccTests : EngineTest {
 		Assert.Equal(string.Empty, GCCconfigsHandler.GetParamConfigObject("none"));
 		Assert.Equal("[]", GCCconfigsHandler.GetParamConfigJSONArray("none").ToString());
 
-		// A new app version drops the cache: without the server the bundled config is back.
+		// A new app version drops the cache: without the server the bundled config is back, and a failed
+		// sign-in stores no token.
+		PlayerPrefs.DeleteKey("session_token");
 		Application.version = "1.1";
-		string version = Configs();
+		string version = Start();
 		Application.version = "1.0";
 		Assert.Equal("1", version);
+		Assert.Equal("error", GCCStaticData.GetSessionToken());
+		Assert.Equal(50, GCCconfigsHandler.GetParamConfigToInt("rewardValue"));
 	}
 
 	[Fact]
@@ -86,7 +86,7 @@ public class GccTests : EngineTest {
 	[Fact]
 	public void InAppReceiptIsRefusedUnlessTheServerWasToldToAcceptIt() {
 		using (GccServer server = Server()) {
-			SignIn();
+			Start();
 			GCCinappHandler.session_token = GCCStaticData.GetSessionToken();
 			Assert.Equal("error", GCCinappHandler.PostBuyInApp("receipt-1"));
 			Assert.Equal("error", GCCinappHandler.GetBuyInApp("gold_bag"));
@@ -102,7 +102,7 @@ public class GccTests : EngineTest {
 	[Fact]
 	public void ProfileUpdateIsReadBackAndRefusedWithoutASession() {
 		using (Server()) {
-			SignIn();
+			Start();
 			GCCprofileHandler.UpdateProfile("{\"name\": \"Ann\", \"wins\": 3}");
 			JSONNode profile = JSON.Parse(GCCprofileHandler.GetProfile("name"));
 			Assert.Equal("Ann", (string)profile["name"]);

@@ -13,7 +13,6 @@ public class LeaderboardTests : EngineTest, IDisposable {
 
 	public LeaderboardTests() {
 		EngineHost.hosts["game-leaderboard.example"] = "127.0.0.1:" + server.port;
-		EngineHost.deviceId = "my-device";
 	}
 
 	public void Dispose() {
@@ -124,7 +123,8 @@ public class LeaderboardTests : EngineTest, IDisposable {
 		string stored = null;
 		Firebase.Instance.GetProfilesData(s => stored = s, null);
 		Assert.True(EngineHost.RunUntil(() => stored != null));
-		Assert.Contains("\"my-device\":{\"_uid\":\"my-device\",\"namePlayer\":\"ME\",\"idIcon\":5,\"winCount\":3,\"loseCount\":1", stored);
+		string me = SystemInfo.deviceUniqueIdentifier;
+		Assert.Contains("\"" + me + "\":{\"_uid\":\"" + me + "\",\"namePlayer\":\"ME\",\"idIcon\":5,\"winCount\":3,\"loseCount\":1", stored);
 
 		List<LeaderBoardItem> rows = board.listItemPlayerData.ToList();
 		EngineHost.Tap(new GameObject("Close", typeof(LeaderBoardMenuCloseButClick)));

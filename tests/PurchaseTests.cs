@@ -21,8 +21,7 @@ public class PurchaseTests : EngineTest, IDisposable {
 		pinged = new GccServer(port, "{}");
 		EngineHost.hosts[PingedHost] = "http://127.0.0.1:" + port;
 		// The bundled config: the GCC handlers' server is not running.
-		GCCStaticData.one_call = false;
-		GCCconfigsHandler.GCCConfigs();
+		GccTests.Start();
 	}
 
 	public void Dispose() {
