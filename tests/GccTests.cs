@@ -8,7 +8,7 @@ using Xunit;
 // The GCC handlers against the sign-in service stand-in, started in-process on a port that was free when the
 // tests were loaded (the handlers keep their URLs once used); while it is stopped the port is closed.
 public class GccTests : EngineTest {
-	internal static int port;
+	static int port;
 	const string Config = "{\"app\":{\"version\":\"2\",\"config\":{\"rewardValue\":70,\"ratio\":0.5,\"sale\":true,\"shop\":{\"sale\":true},\"packs\":[1,2]}}}";
 
 	[ModuleInitializer]
