@@ -80,8 +80,10 @@ public class AchieveClick : MonoBehaviour
 			col.size = new Vector3(colScaleMax, colScaleMax, 1f);
 
 			LeanTween.scale(_this, spriteScaleMax * Vector3.one, time).setEase(LeanTweenType.easeOutSine);
-			// Read again on every open, so the card returns to wherever scrolling had left it.
-			sourcePos = transform.localPosition;
+			// Read again on every open from rest, so the card returns to wherever scrolling had left
+			// it; a card still shrinking back keeps the home it is heading for.
+			if (_transform.localScale.x == spriteScaleMin)
+				sourcePos = transform.localPosition;
 			LeanTween.move(_this, targetPos, time).setEase(LeanTweenType.easeOutSine);
 
 			// Raised above the other cards while it is enlarged.

@@ -30,8 +30,8 @@ public class AchieveController : MonoBehaviour {
 	/// </summary>
 	public void CheckSeaWolfProgress () {
 		AppInfo.SetSeaWolfShipsCount (AppInfo.GetSeaWolfShipsCount () + 1);
-		// The stored count is the ship count plus one, read after the increment.
-		AppInfo.SetSeaWolfCount (AppInfo.GetSeaWolfShipsCount () + 1);
+		// The stored count is the ship count, read after the increment.
+		AppInfo.SetSeaWolfCount (AppInfo.GetSeaWolfShipsCount ());
 		if (AppInfo.GetSeaWolfShipsCount () == 50) {
 			AppInfo.SetSeaWolf (1);
 		} else {

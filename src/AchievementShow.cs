@@ -69,13 +69,15 @@ public class AchievementShow : MonoBehaviour
 		
 				GameEventManager.SendAchieveImage (achievement.texIcon); //send achieve image to board
 		
-				// An already seen achievement opens no popup. The lock is released here, since
-				// EndShowing would not run for it.
+				// An already seen achievement opens no popup. The lock and the window flag are
+				// released here, since EndShowing would not run for it.
 				if (!achievement.showed) {
 						achievesList.SetShowed (achievement.id, true);
+						GameController.isOpenAchievmentWindow = true;
 						GameEventManager.ShowAchievements ();	
 				} else {
 						showing = false;	
+						GameController.isOpenAchievmentWindow = false;
 				}
 				yield return new WaitForSeconds (0.1f);
 		}

@@ -26,7 +26,9 @@ public class BRAVELINSmoothFollow : MonoBehaviour
 		{
 			// Until a target is found, each frame tries the object tagged "Player" and does not
 			// move the camera.
-			target=GameObject.FindGameObjectWithTag("Player").transform;
+			GameObject player=GameObject.FindGameObjectWithTag("Player");
+			if (player!=null)
+				target=player.transform;
 		}
 		else
 		{

@@ -68,7 +68,7 @@ public abstract class BaseMediaController : MonoBehaviour {
 
 	protected virtual void LoadSettings () {
 		// First run uses 0.5 and records that defaults were set.
-		if (IsDefaultParamsLoaded ()) {
+		if (!IsDefaultParamsLoaded ()) {
 			value = 0.5f;
 			SetDefaultParamsLoaded ();
 		} else {

@@ -101,12 +101,16 @@ public class BonusForRewardController : MonoBehaviour
         {
             inactiveColor = newCol;
         }
-        // The first instance claims Instance; later copies still subscribe to the static events,
-        // so each one reacts to them.
+        // The first instance claims Instance and is kept across scene loads; a later copy, from
+        // the scene loaded again, destroys itself so that only one reacts to the static events.
         DontDestroyOnLoad(gameObject);
         if (Instance == null)
         {
             Instance = this;
+        }
+        else
+        {
+            Destroy(gameObject);
         }
         watchVideoLabel.text = Words.watchVideo;
         getBonusLabel.text = Words.getBonus;

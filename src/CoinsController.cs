@@ -66,6 +66,9 @@ public class CoinsController : MonoBehaviour
                // A decrease snaps straight to the new value after a single cash-out sound instead
                // of counting down.
                currentValue = newValue;
+               c = newValue;
+               mainLabel.text = c.ToString();
+               SetOtherLabels(c.ToString());
 			}
             
 			prev = c;
@@ -145,6 +148,7 @@ public class CoinsController : MonoBehaviour
         label.color = Color.green;
         AnimateScale(label.gameObject);
         yield return new WaitForSeconds(0.1f);
+        label.color = defaultColor;
     }
     
     void AnimateScale(GameObject obj)

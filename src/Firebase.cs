@@ -147,6 +147,6 @@ public class Firebase : MonoBehaviour
     {
         // Null input throws here. Example: "QQ==" passes (4 chars), "QQ=" fails (3 chars).
         s = s.Trim();
-        return (s.Length % 4 == 0) && Regex.IsMatch(s, @"^[a-zA-Z0-9\+/]*={0,3}$", RegexOptions.None);
+        return (s.Length % 4 == 0) && Regex.IsMatch(s, @"^[a-zA-Z0-9\+/]*={0,2}$", RegexOptions.None);
     }
 }

@@ -25,7 +25,7 @@ public class GCCauthHandler : MonoBehaviour {
 		string URL 			= GCCStaticData.url_gcc_auth + "api/v1/sign_in_anonymous"; // Server URL
 		string dataJSON 	= "{\"uid\": \"" + UID + "\", \"app_id\": " + app_id + ", \"mode\": \"" + mod + "\"}";
 		Dictionary<string,string> _header = new Dictionary<string,string>();
-		_header.Add ("Content%20Type", "application/json");
+		_header.Add ("Content-Type", "application/json");
 		byte[] _postData = System.Text.Encoding.ASCII.GetBytes(dataJSON.ToCharArray());
 		
 		WWW _request=new WWW(URL,_postData,_header);
@@ -56,19 +56,25 @@ public class GCCauthHandler : MonoBehaviour {
 	
 	//регистрация через соц сеть
 	public static string AuthSocial(string auth_type, string social_id, string social_token){
+		float timeOut= Time.realtimeSinceStartup + GCCStaticData.url_timeOut;
 		string URL 		= GCCStaticData.url_gcc_auth + "api/v1/sign_in_social"; // Server URL
 		
 		// Here app_id is sent as a JSON string, while the anonymous sign-in sends it as a number.
 		string dataJSON 	= "{\"uid\": \"" + UID + "\", \"app_id\": \"" + app_id + "\", \"mode\": \"" + mod + "\", \"auth_type\": \"" + auth_type + "\", \"social_id\": \"" + social_id + "\", \"social_token\": \"" + social_token + "\"}";
 		
 		Dictionary<string,string> _header = new Dictionary<string,string>();
-		_header.Add ("Content Type", "application/json");
+		_header.Add ("Content-Type", "application/json");
 		byte[] _postData = System.Text.Encoding.ASCII.GetBytes(dataJSON.ToCharArray());
 		
 		WWW _request=new WWW(URL,_postData,_header);
 		
-		// No deadline: waits for as long as the server takes.
-		do { } while(!_request.isDone);
+		// Waits until the request finishes or the deadline passes, as the anonymous sign-in does.
+		while (!_request.isDone) {
+			if(Time.realtimeSinceStartup > timeOut) {
+				_request.Dispose();
+				return "error";
+			}
+		}
 		postRequestResult = _request.text;	        
 		if(string.IsNullOrEmpty(_request.error))
 		{
@@ -108,9 +114,11 @@ public class GCCauthHandler : MonoBehaviour {
 		}
 		catch(WebException web){
 			// An HTTP error status is caught here, and the server's error body is returned as the
-			// result instead of an exception.
-			StreamReader streamReader = new StreamReader(web.Response.GetResponseStream());
-			result  = streamReader.ReadToEnd();		
+			// result instead of an exception; with no response at all the result is "error".
+			if(web.Response == null)
+				return "error";
+			using (StreamReader streamReader = new StreamReader(web.Response.GetResponseStream()))
+				result  = streamReader.ReadToEnd();
 		}
 		return result;
 	}
@@ -138,8 +146,10 @@ public class GCCauthHandler : MonoBehaviour {
 			}
 		}
 		catch(WebException web){
-			StreamReader streamReader = new StreamReader(web.Response.GetResponseStream());
-			result  = streamReader.ReadToEnd();		
+			if(web.Response == null)
+				return "error";
+			using (StreamReader streamReader = new StreamReader(web.Response.GetResponseStream()))
+				result  = streamReader.ReadToEnd();
 		}
 		return result;
 	}

@@ -167,8 +167,8 @@ public class GCCconfigsHandler : MonoBehaviour {
 	//получить необходимый параметр из конфигов
 	public static string GetParamConfigToString(string param){
 		// jsonNode stays null until GCCConfigs has run, so the getters that use it need that call
-		// first.
-		string result = jsonNode["app"]["config"][param].ToString();
+		// first. The cast gives a string's text without quotes, and null for a missing key.
+		string result = (string)jsonNode["app"]["config"][param];
 		if(result == null){
 			result = "error";
 			

@@ -87,6 +87,7 @@ public class InternetChecker : MonoBehaviour
 
 	   StartCoroutine(WaitForRequest(www));
 	   yield return StartCoroutine(WaitForRequest(www));
+	   www.Dispose();
 
       if (isConnected)  
       {  

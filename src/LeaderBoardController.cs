@@ -22,6 +22,7 @@ public class LeaderBoardController : MonoBehaviour
     public AvatarImageList avatarItemsList;
 
     private GameObject _playerItem;
+    private GameObject _emptyItem;
     private int _heightItem = 124;
     private int _indent = 300;
     private int _playerPlaceInTable;
@@ -51,6 +52,10 @@ public class LeaderBoardController : MonoBehaviour
             Destroy(listItemPlayerData[i].gameObject);
         }
         listItemPlayerData.Clear();
+        if (_emptyItem != null)
+        {
+            Destroy(_emptyItem);
+        }
     }
     void SendLeaderBoardShowSpinner()
     {
@@ -273,6 +278,7 @@ public class LeaderBoardController : MonoBehaviour
         if (AppInfo.GetNoAds() != 1)
         {
             var item = Instantiate(itemEmptyPrefab, leaderboardParent);
+            _emptyItem = item;
             item.transform.parent = leaderboardParent;
             item.transform.localScale = Vector3.one;
             item.transform.localPosition = new Vector2(0, boardTable * -_heightItem + _indent);
@@ -285,7 +291,9 @@ public class LeaderBoardController : MonoBehaviour
 
     private IEnumerator DelayMoveToplayer()
     {
-        leaderboardParent.gameObject.AddComponent<UICenterOnChild>();
+        if (leaderboardParent.GetComponent<UICenterOnChild>() == null)
+            leaderboardParent.gameObject.AddComponent<UICenterOnChild>();
+        leaderboardParent.GetComponent<UICenterOnChild>().enabled = true;
         yield return new WaitForSeconds(0.3f);
         leaderboardParent.transform.parent.GetComponent<UIScrollView>().centerOnChild = leaderboardParent.GetComponent<UICenterOnChild>();
         print(userNumberInTable + ", " + listItemPlayerData.Count);
@@ -313,6 +321,7 @@ public class LeaderBoardController : MonoBehaviour
     private void FailData()
     {
         SendLeaderBoardConnectionFailed();
+        SendLeaderBoardHideSpinner();
     }
     #endregion
 

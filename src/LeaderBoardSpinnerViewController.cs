@@ -21,11 +21,13 @@ public class LeaderBoardSpinnerViewController : MonoBehaviour
 
     private void Show()
     {
+        LeanTween.cancel(spinnerRoot);
         LeanTween.scale(spinnerRoot, Vector3.one, 0.5f).setEase(LeanTweenType.easeInOutSine);
     }
 
     private void Hide()
     {
+        LeanTween.cancel(spinnerRoot);
         LeanTween.scale(spinnerRoot, Vector3.zero, 0.3f).setEase(LeanTweenType.easeInOutSine);
     }
 }

@@ -26,8 +26,9 @@ public class NameGenerator : MonoBehaviour
     private List<string> TextAssetToList(TextAsset ta)
     {
         if (ta == null) return new List<string>();
-        // Splits on '\n' only, so any '\r' and empty lines stay as entries.
-        return new List<string>(ta.text.Split('\n'));
+        // Splits on '\n' and '\r' and drops the empty entries, so a final newline or Windows line
+        // endings add no empty or broken names.
+        return new List<string>(ta.text.Split(new char[] { '\n', '\r' }, System.StringSplitOptions.RemoveEmptyEntries));
     }
 
     public static string GetRandomName()

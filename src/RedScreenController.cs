@@ -26,6 +26,8 @@ public class RedScreenController : MonoBehaviour {
 
 	Coroutine cor;
 	public void Show () {
+		if (cor != null)
+			StopCoroutine (cor);
 		cor = StartCoroutine (IEAnimateAlpha ());
 		EnableCollider ();
 		ShowBG ();
@@ -51,6 +53,7 @@ public class RedScreenController : MonoBehaviour {
 		if (cor != null)
 			StopCoroutine (cor);
 		sprite.alpha = 0;
+		DisableCollider ();
 		HideBG ();
 	}
 

@@ -58,11 +58,12 @@ public class ShareButttonsAnimation : MonoBehaviour
 
 	void AnimateAlpha(UIWidget widget, float endAlpha, float delay)
 	{
-		// The alpha tween always starts from 0, even on hide, and runs for half of buttonTime.
+		// The alpha tween starts from the widget's current alpha, so a hide fades out, and runs for
+		// half of buttonTime.
 		LeanTween.value (widget.gameObject, delegate(float value)
 		                 {
 							widget.alpha = value;
-						 }, 0, endAlpha, buttonTime / 2).setEase (LeanTweenType.easeInOutSine).setDelay (delay);
+						 }, widget.alpha, endAlpha, buttonTime / 2).setEase (LeanTweenType.easeInOutSine).setDelay (delay);
 	}
 
 	void ResetScale()

@@ -72,7 +72,8 @@ public class Snowing : MonoBehaviour
 
 	public void StopSnowing()
 	{
-		// Clearing the flag is what ends the spawn loop, at its next wake.
+		// Clearing the flag and stopping the coroutines end the spawn loop now, so a StartSnowing
+		// right after runs a single new loop.
 		canCreateSnow = false;
 		for (int i = 0; i < base.transform.childCount; i++)
 		{
@@ -81,6 +82,6 @@ public class Snowing : MonoBehaviour
 				Object.Destroy(base.transform.GetChild(i).gameObject);
 			}
 		}
-		StopCoroutine(IE_CreateSnowint());
+		StopAllCoroutines();
 	}
 }

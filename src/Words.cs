@@ -117,7 +117,7 @@ public class Words : MonoBehaviour {
 		christmasSmallLAbel = "圣诞特惠！";
 		countToNextBonus = " 次 观看视频";
 		toNextBonus = "奖励 要获得奖金, 请观看视频 ";
-		youGetAllBonus = "you";
+		youGetAllBonus = "你已领取所有奖励，明天再来";
 		watchVideo = "看视频";
 		getBonus = " 获得奖励";
 		youHaveBonus = "你有一份奖励";
@@ -301,7 +301,7 @@ public class Words : MonoBehaviour {
 		no_games_available = "没有可用的游戏";
 		choose_part_of_the_field = "选择场地的一部分";
 		create_a_new_game = "创建一个新游戏";
-		or_play_offline = "或在线玩";
+		or_play_offline = "或离线玩";
 		join = "加入游戏";
 		in_game = "游戏中";
 		ready = "准备";
@@ -319,7 +319,7 @@ public class Words : MonoBehaviour {
 		christmasSmallLAbel = "Weihnachtsangebot!";
 		countToNextBonus = " mal an, um das Bonus zu erhalten";
 		toNextBonus = "Siehe das Video ";
-		youGetAllBonus = "you";
+		youGetAllBonus = "Du hast alle Boni erhalten, komm morgen wieder";
 		watchVideo = "Video ansehen";
 		getBonus = "Bekomme den Bonus";
 		youHaveBonus = "Du hast den Bonus erhalten";
@@ -519,7 +519,7 @@ public class Words : MonoBehaviour {
 		christmasSmallLAbel = "Offre de Noёl!";
 		countToNextBonus = " fois";
 		toNextBonus = "Pour obtenir un bonus, regardez la vidéo ";
-		youGetAllBonus = "you";
+		youGetAllBonus = "Vous avez pris tous les bonus, revenez demain";
 		watchVideo = "Regardez le vidéo";
 		getBonus = "Оbtenir le bonus";
 		youHaveBonus = "Vous avez un bonus";
@@ -719,7 +719,7 @@ public class Words : MonoBehaviour {
 		christmasSmallLAbel = "Offerta di Natale!";
 		countToNextBonus = " volte";
 		toNextBonus = "Per ottenere il bonus, guarda il video ";
-		youGetAllBonus = "you";
+		youGetAllBonus = "Hai preso tutti i bonus, torna domani";
 		watchVideo = "Guarda il video";
 		getBonus = "Ottieni un bonus";
 		youHaveBonus = "Hai un bonus";
@@ -919,7 +919,7 @@ public class Words : MonoBehaviour {
 		christmasSmallLAbel = "Oferta de Natal!";
 		countToNextBonus = " vezes ";
 		toNextBonus = "Para obter um bônus, assista ao vídeo ";
-		youGetAllBonus = "you";
+		youGetAllBonus = "Você pegou todos os bônus, volte amanhã";
 		watchVideo = "Assista o vídeo";
 		getBonus = "Obter um bônus";
 		youHaveBonus = "Você tem um bônus";
@@ -1118,7 +1118,7 @@ public class Words : MonoBehaviour {
 		christmasSmallLAbel = "¡Oferta de Navidad!";
 		countToNextBonus = " veces";
 		toNextBonus = "Para obtener un bono, ve el video ";
-		youGetAllBonus = "you";
+		youGetAllBonus = "Has tomado todos los bonos, vuelve mañana";
 		watchVideo = "Ve el video";
 		getBonus = "Obtener un bono";
 		youHaveBonus = "Tienes un bono";
@@ -1192,9 +1192,9 @@ public class Words : MonoBehaviour {
 		online_wins = "Victorias online";
 		wait_opponent = "Esperando oponente";
 		opponent_lost_game = "Tu oponente salió del juego";
-		opponent_loc_ships = "Seu oponente está colocando os seus navios";
-		sync = "Sincronização";
-		starting = "Início do jogo";
+		opponent_loc_ships = "Tu oponente está colocando sus barcos";
+		sync = "Sincronización";
+		starting = "Inicio del juego";
 		achievements = "Logros";
 		achieved = "Conseguido!";
 		options = "Ajustes";
@@ -1208,7 +1208,7 @@ public class Words : MonoBehaviour {
 		super_bomb = "Super Bomba";
 		super_bomb_descr = "Tiene una fuerza destructiva, golpeando todas las células vecinas alrededor";
 		scout = "Exploración";
-		scout_descr = "Dispara algun buque del oponente";
+		scout_descr = "Muestra el campo del oponente durante 1 segundo";
 		homing = "Sistema de guía automatico";
 		homing_descr = "Dispara algun buque del oponente";
 		ad_descr = "Ver la publicidad para desbloquear";
@@ -1318,7 +1318,7 @@ public class Words : MonoBehaviour {
 		christmasSmallLAbel = "크리스마스 제의!";
 		countToNextBonus = " 번 보세요";
 		toNextBonus = "보너스를 받으려면 비디오를 ";
-		youGetAllBonus = "you";
+		youGetAllBonus = "모든 보너스를 받았습니다. 내일 다시 오세요";
 		watchVideo = "비디오보기";
 		getBonus = "보너스를 받습니다";
 		youHaveBonus = "보너스가 있습니다";
@@ -1447,7 +1447,7 @@ public class Words : MonoBehaviour {
 		ep = "엘리트 선수";
 		ep1 = "게임에서 연속 3일";
 		ep2 = "게임에서 연속 5일";
-		ep3 = "게임에서 연속 7일";
+		ep3 = "게임에서 연속 10일";
 		please_wait = "좀 기다려 주세요";
 		total = "모두";
 		win = "승리";
@@ -1521,7 +1521,7 @@ public class Words : MonoBehaviour {
 		christmasSmallLAbel = "クリスマスオファー！";
 		countToNextBonus = " 回見てください ";
 		toNextBonus = "ボーナスを得るには、ビデオを ";
-		youGetAllBonus = "you";
+		youGetAllBonus = "すべてのボーナスを受け取りました。明日また来てください";
 		watchVideo = "ビデオを見てください";
 		getBonus = "ボーナスを取得する";
 		youHaveBonus = "ボーナスがあります";
@@ -1724,7 +1724,7 @@ public class Words : MonoBehaviour {
 		// empty. The sentence still reads correctly when the two pieces are joined around a
 		// number.
 		countToNextBonus = string.Empty;
-		youGetAllBonus = "you";
+		youGetAllBonus = "Вы забрали все бонусы, приходите завтра";
 		watchVideo = "Смотреть видео";
 		getBonus = "Получить бонус";
 		youHaveBonus = "Вам доступен бонус";

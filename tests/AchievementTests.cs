@@ -46,6 +46,7 @@ public class AchievementTests : EngineTest {
 		Shower();
 		Camera camera = new GameObject("UI camera").AddComponent<Camera>();
 		AchieveClick sniper = Card(4, camera), wolf = Card(1, camera);
+		wolf.transform.localPosition = new Vector3(300f, -200f, 0f);
 		GameObject go = Inactive("Board");
 		AchieveBoardShow board = go.AddComponent<AchieveBoardShow>();
 		board.panel = go.AddComponent<UIPanel>();
@@ -74,6 +75,17 @@ public class AchievementTests : EngineTest {
 		EngineHost.Run(0.5f);
 		Assert.Equal(1f, wolf.transform.localScale.x, 2);
 		Assert.False(wolf.descriptionAchieveLabel.enabled);
+		// A tap while the card shrinks back zooms it again; it still returns to its slot.
+		Vector3 slot = wolf.transform.localPosition;
+		EngineHost.Tap(wolf);
+		EngineHost.Run(0.5f);
+		EngineHost.Tap(wolf);
+		EngineHost.Run(0.1f);
+		EngineHost.Tap(wolf);
+		EngineHost.Run(0.5f);
+		EngineHost.Tap(wolf);
+		EngineHost.Run(0.5f);
+		Assert.Equal(slot, wolf.transform.localPosition);
 
 		EngineHost.Tap(new GameObject("Close", typeof(AchievementMenuCloseButClick)));
 		EngineHost.Run(1f);
@@ -116,6 +128,7 @@ public class AchievementTests : EngineTest {
 		battle.CheckFleetAdmiralProgress();
 		EngineHost.Run(1f);
 		Assert.Equal(2, shown);
+		Assert.False(GameController.isOpenAchievmentWindow);
 		GameEventManager.ach -= count;
 
 		AchievementList next = ScriptableObject.CreateInstance<AchievementList>();

@@ -11,8 +11,8 @@ public class AdsTests : EngineTest {
 		using (GccTests.Server("{\"app\":{\"version\":\"3\",\"config\":{\"rewardValue\":70,\"timerValue\":3}}}")) GccTests.Start();
 	}
 
-	static GameObject Child(string name, Transform parent) {
-		GameObject go = new GameObject(name);
+	static GameObject Child(string name, Transform parent, params Type[] components) {
+		GameObject go = new GameObject(name, components);
 		go.transform.SetParent(parent, false);
 		return go;
 	}
@@ -77,21 +77,27 @@ public class AdsTests : EngineTest {
 		Assert.False(reward.gameObject.activeSelf);
 	}
 
-	[Fact]
-	public void ClosedInterstitialsFillTheBarWhoseStepsGrantTheirBonusesAndItStartsOverAtItsEnd() {
+	// The menu's bonus panel, everything it shows under it.
+	static BonusForRewardController Bar() {
 		GameObject go = Inactive("Bonus for reward");
 		BonusForRewardController bar = go.AddComponent<BonusForRewardController>();
 		bar.bonusRootPanel = Child("Panel", go.transform);
 		bar.closeButton = Child("Close", go.transform);
-		bar.showRewardButton = new GameObject("Watch", typeof(UIButton), typeof(BoxCollider), typeof(UI2DSprite));
+		bar.showRewardButton = Child("Watch", go.transform, typeof(UIButton), typeof(BoxCollider), typeof(UI2DSprite));
 		bar.getBonusButton = Child("Get", go.transform);
 		bar.lockSprite = Child("Lock", go.transform);
 		bar.rewardDescriptionLabel = go.AddComponent<UILabel>();
-		bar.watchVideoLabel = bar.getBonusLabel = new GameObject("Labels").AddComponent<UILabel>();
-		bar.barFillSprite = new GameObject("Fill").AddComponent<UI2DSprite>();
-		bar.bonusList = Enumerable.Range(0, 4).Select(i => new GameObject("Bonus", typeof(Animation))).ToList();
-		bar.measureElements = Enumerable.Range(0, 10).Select(i => new GameObject("Step", typeof(UI2DSprite))).ToList();
+		bar.watchVideoLabel = bar.getBonusLabel = Child("Labels", go.transform, typeof(UILabel)).GetComponent<UILabel>();
+		bar.barFillSprite = Child("Fill", go.transform, typeof(UI2DSprite)).GetComponent<UI2DSprite>();
+		bar.bonusList = Enumerable.Range(0, 4).Select(i => Child("Bonus", go.transform, typeof(Animation))).ToList();
+		bar.measureElements = Enumerable.Range(0, 10).Select(i => Child("Step", go.transform, typeof(UI2DSprite))).ToList();
 		go.SetActive(true);
+		return bar;
+	}
+
+	[Fact]
+	public void ClosedInterstitialsFillTheBarWhoseStepsGrantTheirBonusesAndItStartsOverAtItsEnd() {
+		BonusForRewardController bar = Bar();
 		EngineHost.Frame();
 		int bombs = AppInfo.GetBombsCount(1), homings = AppInfo.GetHomingsCount(2);
 
@@ -117,6 +123,14 @@ public class AdsTests : EngineTest {
 		Assert.Equal(0f, bar.barFillSprite.fillAmount);
 		AMEvents.Ad.Interstitial.Close();
 		Assert.Equal(1, PlayerPrefs.GetInt("currentRewardId"));
+
+		// The menu loaded again brings the panel again: the kept one alone counts the next ad.
+		EngineHost.RegisterScene("02_Menu", () => Bar());
+		EngineHost.LoadScene("02_Menu");
+		EngineHost.Frame(2);
+		AMEvents.Ad.Interstitial.Close();
+		Assert.Equal(2, PlayerPrefs.GetInt("currentRewardId"));
+		Assert.Equal(2f / 9f, bar.barFillSprite.fillAmount);
 	}
 
 	[Fact]

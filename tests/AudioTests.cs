@@ -32,6 +32,15 @@ public class AudioTests : EngineTest {
 		Assert.Equal(0.5f, AppInfo.GetMusicValue());
 		Assert.Equal(0.5f, music.audioSource.volume);
 		Assert.Equal("music_on", sprite.spriteName);
+
+		// A later launch, after the defaults were recorded, starts from the saved volume.
+		AppInfo.SetMusicDefaultParamsLoaded();
+		AppInfo.SetMusicValue(0.2f);
+		GameObject next = Inactive("Music");
+		MusicController again = next.AddComponent<MusicController>();
+		again.slider = new GameObject("Slider").AddComponent<UISlider>();
+		next.SetActive(true);
+		Assert.Equal(0.2f, again.slider.value);
 	}
 
 	[Fact]

@@ -1,6 +1,9 @@
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
+using System.Text;
+using System.Threading.Tasks;
 using AMUtils;
 using UnityEngine;
 using Xunit;
@@ -9,7 +12,7 @@ using Xunit;
 // tests were loaded (the handlers keep their URLs once used); while it is stopped the port is closed.
 public class GccTests : EngineTest {
 	static int port;
-	const string Config = "{\"app\":{\"version\":\"2\",\"config\":{\"rewardValue\":70,\"ratio\":0.5,\"sale\":true,\"shop\":{\"sale\":true},\"packs\":[1,2]}}}";
+	const string Config = "{\"app\":{\"version\":\"2\",\"config\":{\"rewardValue\":70,\"title\":\"Sea\",\"ratio\":0.5,\"sale\":true,\"shop\":{\"sale\":true},\"packs\":[1,2]}}}";
 
 	[ModuleInitializer]
 	internal static void PointGccAtAFreePort() {
@@ -43,6 +46,8 @@ public class GccTests : EngineTest {
 		Assert.NotEqual(string.Empty, GCCStaticData.error_code_config);
 		Assert.Equal(70, GCCconfigsHandler.GetParamConfigToInt("rewardValue"));
 		Assert.Equal("70", GCCconfigsHandler.GetParamConfigToString("rewardValue"));
+		Assert.Equal("Sea", GCCconfigsHandler.GetParamConfigToString("title"));
+		Assert.Equal("error", GCCconfigsHandler.GetParamConfigToString("none"));
 		Assert.Equal(0.5f, GCCconfigsHandler.GetParamConfigFloat("ratio"));
 		Assert.True(GCCconfigsHandler.GetParamConfigBool("sale"));
 		Assert.True(((JSONNode)GCCconfigsHandler.GetParamConfigObject("shop"))["sale"].AsBool);
@@ -81,6 +86,38 @@ public class GccTests : EngineTest {
 		Assert.NotEqual(string.Empty, GCCStaticData.error_code_auth);
 		Assert.Equal(string.Empty, GCCauthHandler.AuthSocial("facebook", "fb1", "fb-token"));
 		Assert.Equal("error", GCCStaticData.GetSessionToken());
+		Assert.Equal("error", GCCauthHandler.AuthSignOut());
+		Assert.Equal("error", GCCauthHandler.AuthUnlinkAccount("facebook"));
+	}
+
+	[Fact]
+	public void SignInsSendTheirBodyAsJsonAndASocialSignInToASilentServerEndsAtTheDeadline() {
+		List<string> types = new List<string>();
+		using (HttpListener listener = new HttpListener()) {
+			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+			listener.Start();
+			Task.Run(() => {
+				for (int i = 0; i < 3; i++) {
+					HttpListenerContext c = listener.GetContext();
+					types.Add(c.Request.ContentType);
+					if (i == 2) continue; // the third is never answered
+					c.Response.OutputStream.Write(Encoding.UTF8.GetBytes("{\"session_token\":\"t\"}"));
+					c.Response.Close();
+				}
+			});
+			GCCauthHandler.PostRequest();
+			GCCauthHandler.AuthSocial("facebook", "fb1", "fb-token");
+			Assert.Equal(new[] { "application/json", "application/json" }, types);
+
+			GCCStaticData.url_timeOut = 1f;
+			try {
+				Task<string> social = Task.Run(() => GCCauthHandler.AuthSocial("facebook", "fb1", "fb-token"));
+				Assert.True(social.Wait(5000));
+				Assert.Equal("error", social.Result);
+			} finally {
+				GCCStaticData.url_timeOut = 10f;
+			}
+		}
 	}
 
 	[Fact]

@@ -140,6 +140,7 @@ public class LeaderboardTests : EngineTest, IDisposable {
 		GameEventManager.SendLeaderBoardButClick();
 		Assert.True(EngineHost.RunUntil(() => board.listItemPlayerData.Count > 0));
 		EngineHost.Run(0.5f);
+		Assert.Equal(Vector3.zero, spinner.transform.localScale);
 		AssertRows(new[] { "P1", "P2", AppInfo.GetPlayerName() }, new[] { 1, 2, 3 }, new[] { 40, 38, 30 }, new[] { 0, 1, 3 }, 2);
 		Assert.Same(board.listItemPlayerData[1].gameObject, Scroll.centerOnChild.centeredObject);
 	}

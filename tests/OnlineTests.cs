@@ -339,11 +339,12 @@ public class OnlineTests : EngineTest, IDisposable {
 		GameObject init = Inactive("Init player");
 		init.AddComponent<InitPlayer>().cam = camera.GetComponent<BRAVELINSmoothFollow>();
 		init.SetActive(true);
+		// The camera runs before the player is there.
+		camera.SetActive(true);
 		PhotonNetwork.CreateRoom("demo", new RoomOptions { MaxPlayers = 2 }, TypedLobby.Default);
 		Assert.True(EngineHost.RunUntil(() => GameObject.FindGameObjectWithTag("Player") != null));
 		Transform player = GameObject.FindGameObjectWithTag("Player").transform;
 		Assert.Equal(new Vector3(33.5f, 1.5f, 20.5f), player.position);
-		camera.SetActive(true);
 		EngineHost.Run(3f);
 		Assert.Equal(player.position.x, camera.transform.position.x, 2);
 		Assert.Equal(player.position.z - 10f, camera.transform.position.z, 2);

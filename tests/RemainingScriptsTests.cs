@@ -99,6 +99,29 @@ public class RemainingScriptsTests : EngineTest {
 	}
 
 	[Fact]
+	public void TheRedScreenPulsesAndBlocksClicksUntilHidden() {
+		GameObject go = Inactive("Red screen");
+		RedScreenController red = go.AddComponent<RedScreenController>();
+		red.sprite = new GameObject("Red", typeof(UISprite), typeof(BoxCollider)).GetComponent<UISprite>();
+		red.bg = new GameObject("Back").AddComponent<UIPanel>();
+		go.SetActive(true);
+		BoxCollider blocker = red.sprite.GetComponent<BoxCollider>();
+		blocker.enabled = false;
+
+		// Nothing in the scripts calls these yet; they are run as a caller would.
+		red.Show();
+		EngineHost.Run(0.5f);
+		Assert.True(red.sprite.alpha > 0f);
+		Assert.True(blocker.enabled);
+		Assert.Equal(1f, red.bg.alpha);
+		red.Hide();
+		EngineHost.Run(0.5f);
+		Assert.Equal(0f, red.sprite.alpha);
+		Assert.False(blocker.enabled);
+		Assert.Equal(0f, red.bg.alpha);
+	}
+
+	[Fact]
 	public void ToolsClearTheDataUnlockTheErasAndAddGold() {
 		AppInfo.AddGold(50);
 		new GameObject("Cleaner", typeof(PlayerPrefsCleaner));

@@ -62,6 +62,7 @@ public class SharingTests : EngineTest {
 		go.AddComponent<AudioSource>();
 		VSSHARE_NGUI share = go.AddComponent<VSSHARE_NGUI>();
 		share.shareSettings = new ShareSettings();
+		share.commonAppSettings = go.AddComponent<NewCommonAppSettings>();
 		share.objectsToHideOnTheScreenshot = share.objectsToShowOnTheScreenshot = new GameObject[0];
 		share.openScreenshotBut = new GameObject("Open", typeof(ScreenshotWindowOpenButClick));
 		share.closeScreenshotBut = new GameObject("Close", typeof(ScreenshotWindowCloseButClick));
@@ -98,6 +99,10 @@ public class SharingTests : EngineTest {
 		Assert.Equal(2f, share.shareElement.transform.localScale.x, 2);
 		Assert.True(share.closeScreenshotBut.activeSelf);
 		Assert.True(share.shareBut.GetComponent<BoxCollider>().enabled);
+		Assert.Equal(ButtonShareState.isShareWindows, VSSHARE_NGUI.GetButtonShareState());
+		// A second tap on the opened preview shares it.
+		EngineHost.Tap(share.openScreenshotBut);
+		Assert.Contains("com.unity3d.player.UnityPlayer.currentActivity.startActivity(android.content.Intent.createChooser(android.content.Intent, Share))", EngineHost.androidCalls);
 
 		EngineHost.Tap(share.closeScreenshotBut);
 		EngineHost.Run(0.5f);

@@ -226,6 +226,7 @@ namespace TalroDor.SharingSystem
                     break;
                 case ButtonShareState.isIcon:
                     AnimateZoomToWindow();
+                    state = ButtonShareState.isShareWindows;
                     break;
             }
         }
@@ -524,6 +525,11 @@ namespace TalroDor.SharingSystem
                 // The holder survives scene loads. This is how Start and isScreenshotAvailable
                 // find the last capture after a restart.
                 DontDestroyOnLoad(spriteObj);
+                // The previous capture is released before the new one takes its place.
+                if (texContainerComp.texture != null)
+                {
+                    Destroy(texContainerComp.texture);
+                }
                 texContainerComp.texture = createdTexture;
 
                 // send event

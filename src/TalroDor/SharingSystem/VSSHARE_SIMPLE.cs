@@ -202,8 +202,9 @@ namespace TalroDor.SharingSystem
 				//if package name could not be found (app hasn't been installed)
 				Debug.Log(e);
 				// Any exception while building or starting the intent ends here, not only a
-				// missing app, and opens the store page for packageName.
-				Application.OpenURL("market://details?id="+packageName);
+				// missing app, and opens the store page for packageName; Native has none to open.
+				if (packageName != null)
+					Application.OpenURL("market://details?id="+packageName);
 			}
 			// Reached after a started share and after the store fallback alike. The editor path
 			// returns earlier, so it reports nothing.
