@@ -649,11 +649,7 @@ namespace TalroDor.SharingSystem
 
         void ClearSavedScreenShots()
         {
-            string path = string.Empty;
-            path = Application.persistentDataPath;
-
-
-            DirectoryInfo directory = new DirectoryInfo(path);
+            DirectoryInfo directory = new DirectoryInfo(Application.persistentDataPath);
             var fileInfo = directory.GetFiles("*.png");
             foreach (var file in fileInfo)
             {

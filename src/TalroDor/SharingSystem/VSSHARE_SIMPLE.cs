@@ -121,10 +121,7 @@ namespace TalroDor.SharingSystem
 
 		void ClearSavedScreenShots()
 		{
-			string subPath = string.Empty;
-				subPath = Application.persistentDataPath;
-
-			var info = new DirectoryInfo (subPath);
+			var info = new DirectoryInfo (Application.persistentDataPath);
 
 			var fileInfo = info.GetFiles ("*.png");
 			foreach (var f in fileInfo) {
