@@ -460,34 +460,34 @@ public class DataIOController : Photon.PunBehaviour, IPunObservable
     // make the array of serializable vector3 be normal vector3
     Vector3[] MakeSerializableArrayToVector3(SerializableVector3[] array)
     {
-        Vector3[] serVector3 = new Vector3[array.Length];
+        Vector3[] vectors = new Vector3[array.Length];
 
         for (int i = 0; i < array.Length; i++)
-            serVector3[i] = array[i];
+            vectors[i] = array[i];
 
-        return serVector3;
+        return vectors;
     }
 
     // make the array of quaternion be serializable
     SerializableQuaternion[] MakeQuaternionArraySerializable(Quaternion[] array)
     {
-        SerializableQuaternion[] serVector3 = new SerializableQuaternion[array.Length];
+        SerializableQuaternion[] serQuaternion = new SerializableQuaternion[array.Length];
 
         for (int i = 0; i < array.Length; i++)
-            serVector3[i] = array[i];
+            serQuaternion[i] = array[i];
 
-        return serVector3;
+        return serQuaternion;
     }
 
     // make the array of serializable quaternion be normal quaternion
     Quaternion[] MakeSerializableArrayToQuaternion(SerializableQuaternion[] array)
     {
-        Quaternion[] serVector3 = new Quaternion[array.Length];
+        Quaternion[] quaternions = new Quaternion[array.Length];
 
         for (int i = 0; i < array.Length; i++)
-            serVector3[i] = array[i];
+            quaternions[i] = array[i];
 
-        return serVector3;
+        return quaternions;
     }
     #endregion
     #endregion
