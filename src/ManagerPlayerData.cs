@@ -27,11 +27,11 @@ public class ManagerPlayerData : MonoBehaviour
         int winCount = AppInfo.GetWinsOnline() + AppInfo.GetWinsOffline();
         int loseCount = AppInfo.GetLosesOnline() + AppInfo.GetLosesOffline();
         int total = loseCount + winCount;
-        int diffWinLose = 0;
+        int winPercent = 0;
 
         if (total != 0)
         {
-            diffWinLose = (int)((float)winCount / (float)total * 100f);
+            winPercent = (int)((float)winCount / (float)total * 100f);
         }
 
         PlayerData player = new PlayerData();
@@ -43,7 +43,7 @@ public class ManagerPlayerData : MonoBehaviour
         player.levelRating = winCount;
         player.winCount = winCount;
         player.loseCount = loseCount;
-        player.winPercent = diffWinLose;
+        player.winPercent = winPercent;
 
         return player;
     }
@@ -95,7 +95,7 @@ public class ManagerPlayerData : MonoBehaviour
                 PlayerData player = MakePlayerData();
                 m_ListProfiles.Add(player);
             }
-            SortProliles();
+            SortProfiles();
         }
         catch (Exception ex)
         {
@@ -121,12 +121,12 @@ public class ManagerPlayerData : MonoBehaviour
         return contains;
     }
 
-    private void SortProliles()
+    private void SortProfiles()
     {
-        m_ListProfiles.Sort(ProrileComparer);
+        m_ListProfiles.Sort(ProfileComparer);
     }
 
-    private int ProrileComparer(PlayerData x, PlayerData y)
+    private int ProfileComparer(PlayerData x, PlayerData y)
     {
         return y.levelRating - x.levelRating;
     }
@@ -149,11 +149,11 @@ public class ManagerPlayerData : MonoBehaviour
             }
 
             PlayerData _player = new PlayerData();
-            int diffWinLose = 0;
+            int winPercent = 0;
 
             if (totalGame != 0)
             {
-                diffWinLose = (int)((float)wins / (float)totalGame * 100f);
+                winPercent = (int)((float)wins / (float)totalGame * 100f);
             }
 
             _player._uid = GetUIDPlayer() + i.ToString();
@@ -162,7 +162,7 @@ public class ManagerPlayerData : MonoBehaviour
             _player.levelRating = UnityEngine.Random.Range(1, 10) + wins;
             _player.winCount = wins;
             _player.loseCount = loses;
-            _player.winPercent = diffWinLose;
+            _player.winPercent = winPercent;
 
             string json = JsonUtility.ToJson(_player);
 
