@@ -208,7 +208,7 @@ public class LeaderBoardController : MonoBehaviour
         }
 
         int i = 0;
-        int becneath = 0;
+        int beneath = 0;
         foreach (PlayerData item in _managerPlayerData.m_ListProfiles)
         {
             if (!userExist)
@@ -218,13 +218,13 @@ public class LeaderBoardController : MonoBehaviour
 
                     if (i == userNumberInTable - 1)
                     {
-                        becneath = 2;
-                        CreateItem(becneath, item, i);
+                        beneath = 2;
+                        CreateItem(beneath, item, i);
                     }
                     if (i == userNumberInTable - 2)
                     {
-                        becneath = 3;
-                        CreateItem(becneath, item, i);
+                        beneath = 3;
+                        CreateItem(beneath, item, i);
                     }
 
                 }
@@ -232,19 +232,19 @@ public class LeaderBoardController : MonoBehaviour
                 {
                     if (i == userNumberInTable - 1)
                     {
-                        becneath = 3;
-                        CreateItem(becneath, item, i);
+                        beneath = 3;
+                        CreateItem(beneath, item, i);
                     }
                     if (i == userNumberInTable - 2)
                     {
-                        becneath = 4;
-                        CreateItem(becneath, item, i);
+                        beneath = 4;
+                        CreateItem(beneath, item, i);
                     }
 
                     if (i == userNumberInTable + 1)
                     {
-                        becneath = 1;
-                        CreateItem(becneath, item, i);
+                        beneath = 1;
+                        CreateItem(beneath, item, i);
                     }
 
                 }
@@ -252,23 +252,23 @@ public class LeaderBoardController : MonoBehaviour
                 {
                     if (i == userNumberInTable - 1)
                     {
-                        becneath = 4;
-                        CreateItem(becneath, item, i);
+                        beneath = 4;
+                        CreateItem(beneath, item, i);
                     }
                     if (i == userNumberInTable - 2)
                     {
-                        becneath = 5;
-                        CreateItem(becneath, item, i);
+                        beneath = 5;
+                        CreateItem(beneath, item, i);
                     }
                     if (i == userNumberInTable + 1)
                     {
-                        becneath = 2;
-                        CreateItem(becneath, item, i);
+                        beneath = 2;
+                        CreateItem(beneath, item, i);
                     }
                     if (i == userNumberInTable + 2)
                     {
-                        becneath = 1;
-                        CreateItem(becneath, item, i);
+                        beneath = 1;
+                        CreateItem(beneath, item, i);
                     }
 
                 }
