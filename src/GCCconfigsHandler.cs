@@ -25,13 +25,13 @@ public class GCCconfigsHandler : MonoBehaviour {
 		string mode 		= GCCStaticData.GetMod();
 		string uniqueID 	= GCCStaticData.GetUniqueID();
 		int	   app_id 		= GCCStaticData.GetGCCAppID();
-		string templates 	= GCCStaticData.GetSessionToken();
+		string session_token	= GCCStaticData.GetSessionToken();
 		
 		// "error" from GetSessionToken means there is no token, so no request is sent.
-		if(templates == "error")
+		if(session_token == "error")
 			return "error";
 		
-		string data = "uid=" + uniqueID + "&mode=" + mode + "&app_id=" + app_id + "&session_token=" + templates;
+		string data = "uid=" + uniqueID + "&mode=" + mode + "&app_id=" + app_id + "&session_token=" + session_token;
 		
 		WWW _request = new WWW(url_gcc + data);
 

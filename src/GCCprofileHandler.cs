@@ -14,9 +14,9 @@ public class GCCprofileHandler : MonoBehaviour {
 	/// </summary>
 	public static string GetProfile (string fields){
 		string session_token	= GCCStaticData.GetSessionToken();
-		string templates 		= "session_token=" + session_token + "&fields=" + fields;
+		string query 			= "session_token=" + session_token + "&fields=" + fields;
 		
-		WWW _request = new WWW(url_gcc + "/?" + templates);
+		WWW _request = new WWW(url_gcc + "/?" + query);
 		
 		do { } while (!_request.isDone);
 
