@@ -106,8 +106,7 @@ public class GCCauthHandler : MonoBehaviour {
 			HttpWebResponse httpResponse = (HttpWebResponse)request.GetResponse();
 			using (var streamReader = new StreamReader(httpResponse.GetResponseStream()))
 			{
-				var Result = streamReader.ReadToEnd();
-				result = Result;
+				result = streamReader.ReadToEnd();
 				// The saved token is removed only after a successful response has been read.
 				PlayerPrefs.DeleteKey ("session_token");
 			}
@@ -140,9 +139,8 @@ public class GCCauthHandler : MonoBehaviour {
 			HttpWebResponse httpResponse = (HttpWebResponse)request.GetResponse();
 			using (var streamReader = new StreamReader(httpResponse.GetResponseStream()))
 			{
-				var Result = streamReader.ReadToEnd();
+				result = streamReader.ReadToEnd();
 				PlayerPrefs.DeleteKey ("session_token");
-				result = Result;
 			}
 		}
 		catch(WebException web){

@@ -22,7 +22,7 @@ public class GCCprofileHandler : MonoBehaviour {
 
 		postRequestResult = _request.text;	
 
-		return _request.text;;
+		return _request.text;
 	}
 	
 	public static string UpdateProfile(string data){
@@ -33,10 +33,9 @@ public class GCCprofileHandler : MonoBehaviour {
 
 		using (var streamWriter = new StreamWriter(request.GetRequestStream()))
 		{
-			string _data  			= data;
 			string session_token	= GCCStaticData.GetSessionToken();
 			// data is inserted raw as the value of "data", so it must already be valid JSON text.
-			string json				= "{\"session_token\": \""+session_token+"\",\"data\": "+ _data + " }";
+			string json				= "{\"session_token\": \""+session_token+"\",\"data\": "+ data + " }";
 			
 			streamWriter.Write(json);
 		}
@@ -46,8 +45,7 @@ public class GCCprofileHandler : MonoBehaviour {
 		HttpWebResponse httpResponse = (HttpWebResponse)request.GetResponse();
 		using (var streamReader = new StreamReader(httpResponse.GetResponseStream()))
 		{
-			var result = streamReader.ReadToEnd();
-			return result;
+			return streamReader.ReadToEnd();
 		}
 	}
 }
