@@ -22,7 +22,7 @@ public class ConnectionController : PunBehaviour {
     void Awake() {
 		
 		//Always-on screen policy
-		Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		// Range's upper bound is exclusive for ints, so names run 0 to 9998 and can repeat.
 		PhotonNetwork.player.NickName = UnityEngine.Random.Range(0, 9999).ToString();
