@@ -182,13 +182,13 @@ public class GCCconfigsHandler : MonoBehaviour {
 	//получить необходимый параметр из конфигов
 	public static int GetParamConfigToInt(string param){
 		// Reads the saved copy on every call instead of jsonNode, which costs a parse each time.
-		JSONNode jsonParsering = JSON.Parse(PlayerPrefs.GetString("gcc_configs"));
+		JSONNode jsonParsed = JSON.Parse(PlayerPrefs.GetString("gcc_configs"));
 		int 	 result;
 		// SimpleJSON reports a missing key as equal to null. A missing key returns 0, which looks
 		// the same as a stored 0.
-		if(jsonParsering["app"]["config"][param] != null )
+		if(jsonParsed["app"]["config"][param] != null )
 		{
-			result = jsonParsering["app"]["config"][param].AsInt;
+			result = jsonParsed["app"]["config"][param].AsInt;
 		}
 		else
 		{
