@@ -30,9 +30,9 @@ public class EnemyRating : MonoBehaviour
 		GameEventManager.enemyDisconnected -= Hide;
 	}
 
-	private void SetLabel(int cnt)
+	private void SetLabel(int rating)
 	{
-		label.text = cnt.ToString();
+		label.text = rating.ToString();
 	}
 
 	private void Hide()
