@@ -310,11 +310,11 @@ public class OnlineTests : EngineTest, IDisposable {
 		ShipPosController.enemyShips = null;
 		Lobby();
 		InRoomWithRival();
-		MemoryStream other = new MemoryStream();
-		new BinaryFormatter().Serialize(other, new List<int> { 1 });
+		MemoryStream stream = new MemoryStream();
+		new BinaryFormatter().Serialize(stream, new List<int> { 1 });
 		byte[] pos = DataIOController.Serialize(new SerializableVector3[1]);
 		byte[] rot = DataIOController.Serialize(new SerializableQuaternion[1]);
-		this.other.Rpc(1, "GetShipsParams", other.ToArray(), pos, rot);
+		this.other.Rpc(1, "GetShipsParams", stream.ToArray(), pos, rot);
 		Settle();
 		Assert.Null(ShipPosController.enemyShips);
 
