@@ -45,7 +45,7 @@ public class RoomListViewController : MonoBehaviour {
 
         for (int i = 0; i < rows.Length; i++)
         {
-            rows[i] = Instantiate(donorRow) as Transform;
+            rows[i] = Instantiate(donorRow);
             rows[i].parent = donorRow.parent;
             rows[i].localScale = Vector3.one;
             // Each clone sits 100 units below the previous one, e.g. row 3 is 300 below the
