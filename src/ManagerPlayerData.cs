@@ -31,7 +31,7 @@ public class ManagerPlayerData : MonoBehaviour
 
         if (total != 0)
         {
-            winPercent = (int)((float)winCount / (float)total * 100f);
+            winPercent = (int)((float)winCount / total * 100f);
         }
 
         PlayerData player = new PlayerData();
@@ -153,7 +153,7 @@ public class ManagerPlayerData : MonoBehaviour
 
             if (totalGame != 0)
             {
-                winPercent = (int)((float)wins / (float)totalGame * 100f);
+                winPercent = (int)((float)wins / totalGame * 100f);
             }
 
             _player._uid = GetUIDPlayer() + i.ToString();
