@@ -83,11 +83,11 @@ public class ManagerPlayerData : MonoBehaviour
         {
             JSONObject values = new JSONObject(data, -2, false, false);
 
-            foreach (JSONObject obj in values.list)
+            foreach (JSONObject profileJson in values.list)
             {
-                PlayerData val = new PlayerData();
-                val.LoadFromJson(obj.ToString());
-                m_ListProfiles.Add(val);
+                PlayerData profile = new PlayerData();
+                profile.LoadFromJson(profileJson.ToString());
+                m_ListProfiles.Add(profile);
             }
 
             if (!ContainsPlayerUID())
