@@ -20,25 +20,25 @@ public class AppInfo : MonoBehaviour {
 	public static void LoadScene(Scenes scene) {
 		// Maps each enum value to a scene name. A value outside these cases passes an empty name
 		// on.
-		string idx = string.Empty;
+		string sceneName = string.Empty;
 		switch (scene) {
 		case Scenes.Menu:
-			idx = "02_Menu";
+			sceneName = "02_Menu";
 			break;
 		case Scenes.NetLoader:
-			idx = "03_NetLoader";
+			sceneName = "03_NetLoader";
 			break;
 		case Scenes.ShipsArrangement:
-			idx = "04_Pos";
+			sceneName = "04_Pos";
 			break;
 		case Scenes.Game:
-			idx = "05_Game";
+			sceneName = "05_Game";
 			break;
 		case Scenes.Result:
-			idx = "06_Result";
+			sceneName = "06_Result";
 			break;
 		}
-		backStartExit.instance.LoadScene(idx);
+		backStartExit.instance.LoadScene(sceneName);
 	}
 
 
@@ -50,8 +50,8 @@ public class AppInfo : MonoBehaviour {
 		// The stored codes are 1 for Single and 2 for Online. A missing key defaults to 1, and any
 		// other stored code also yields Single through this initializer.
 		GameMode gm = GameMode.Single;
-		int  g = PlayerPrefs.GetInt("gameMode", 1);
-		switch (g){case 1: gm = GameMode.Single; break;case 2: gm = GameMode.Online; break;}
+		int  code = PlayerPrefs.GetInt("gameMode", 1);
+		switch (code){case 1: gm = GameMode.Single; break;case 2: gm = GameMode.Online; break;}
 		return gm;
 	}
 
@@ -62,10 +62,10 @@ public class AppInfo : MonoBehaviour {
 	public static string GetNameGameMode() {
 		// Uses the same codes as GetGameMode, but a code other than 1 or 2 yields an empty name
 		// here rather than a fallback.
-		string gm = string.Empty;
-		int  g  = PlayerPrefs.GetInt("gameMode", 1);
-		switch (g){case 1: gm = "Offline"; break;case 2: gm = "Online"; break;}
-		return gm;
+		string modeName = string.Empty;
+		int  code  = PlayerPrefs.GetInt("gameMode", 1);
+		switch (code){case 1: modeName = "Offline"; break;case 2: modeName = "Online"; break;}
+		return modeName;
 	}
 
 	/// <summary>
