@@ -8,7 +8,7 @@ using SA.CrossPlatform.App;
 public class Counter : MonoBehaviour {
     public static Counter Instance;
 
-    private int k=0;
+    private int elapsedSeconds=0;
 
     public static bool canShow;
     public static bool isPurchasingNow;
@@ -24,7 +24,7 @@ public class Counter : MonoBehaviour {
             Counter.Instance = this;
 
         canShow = true;
-        k = 0;
+        elapsedSeconds = 0;
 
         maxCount = GCCconfigsHandler.GetParamConfigToInt("timerValue");
         StartCoroutine(MyCounter());
@@ -78,14 +78,14 @@ public class Counter : MonoBehaviour {
         }
         else
         {
-			// Seconds left is maxCount minus k, e.g. maxCount 60 and k 45 logs 15.
-			Debug.Log("Cant show NOADSWINDOW because of seconds left: "+ (maxCount-k));
+			// Seconds left is maxCount minus elapsedSeconds, e.g. maxCount 60 and elapsedSeconds 45 logs 15.
+			Debug.Log("Cant show NOADSWINDOW because of seconds left: "+ (maxCount-elapsedSeconds));
         }
     }
 
     public void ForceResetCounter()
     {
-        k = 0;
+        elapsedSeconds = 0;
         Debug.Log("FORCE reset Counter to 0");
     }
 
@@ -98,7 +98,7 @@ public class Counter : MonoBehaviour {
     {
         if (canShow)
         {        
-            k = 0;
+            elapsedSeconds = 0;
             Debug.Log("Reset Counter to 0");
         }
     }
@@ -106,9 +106,9 @@ public class Counter : MonoBehaviour {
     /// <summary>
     /// Strictly greater, so with maxCount 60 the window first becomes allowed on tick 61.
     /// </summary>
-    private bool CheckCanShow(int a)
+    private bool CheckCanShow(int seconds)
     {
-        if (a > maxCount)
+        if (seconds > maxCount)
             return true;
         else
             return false;
@@ -122,11 +122,11 @@ public class Counter : MonoBehaviour {
         {
             
 
-            // k is incremented before the first wait, so the first tick happens immediately at
-            // Start.
-            k++;
+            // elapsedSeconds is incremented before the first wait, so the first tick happens immediately
+            // at Start.
+            elapsedSeconds++;
 
-            canShow = CheckCanShow(k);
+            canShow = CheckCanShow(elapsedSeconds);
             yield return new WaitForSeconds(1);
         }
     }
