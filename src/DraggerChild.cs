@@ -47,19 +47,19 @@ public class DraggerChild : MonoBehaviour
 
     private void SetShipSize()
     {
-        UIWidget w = _transform.GetComponent<UIWidget>();
+        UIWidget widget = _transform.GetComponent<UIWidget>();
         // Length in cells from shipId: 1-4 give 1, 5-7 give 2, 8-9 give 3, and anything else gives
         // 4.
-        int si = 4;
-        if (shipId < 5) si = 1;
+        int length = 4;
+        if (shipId < 5) length = 1;
         else
-        if (shipId < 8) si = 2;
+        if (shipId < 8) length = 2;
         else
-        if (shipId < 10) si = 3;
+        if (shipId < 10) length = 3;
         // Width spans the ship length; a rotation turns this same widget, so height stays one
         // cell.
-        w.width = (int)(dw * si);
-        w.height = (int)dh;
+        widget.width = (int)(dw * length);
+        widget.height = (int)dh;
     }
 
     /// <summary>
