@@ -44,8 +44,7 @@ public class AchieveClick : MonoBehaviour
 
 		// World-space screen centre, which is why opening uses move while closing uses moveLocal
 		// with the stored local position.
-		Vector3 v = uiCamera.ScreenToWorldPoint(new Vector3(Screen.width / 2f, Screen.height / 2f, 0f));
-		targetPos = v;
+		targetPos = uiCamera.ScreenToWorldPoint(new Vector3(Screen.width / 2f, Screen.height / 2f, 0f));
 
 		achs = _this.gameObject;
 		opened = false;
