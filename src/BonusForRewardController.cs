@@ -318,12 +318,12 @@ public class BonusForRewardController : MonoBehaviour
     /// Marks a bonus only when the count lands exactly on one of the steps; between steps the last
     /// marked activeBonus stays as it was.
     /// </summary>
-    private void ActivateBonus(int _idBonus)
+    private void ActivateBonus(int step)
     {
         StopAnimation();
         for (int i = 0; i < catchBonusOnStep.Count; i++)
         {
-            if (_idBonus == catchBonusOnStep[i])
+            if (step == catchBonusOnStep[i])
             {
                 StopAnimation();
                 SendActiveBonusEvent();
@@ -335,7 +335,7 @@ public class BonusForRewardController : MonoBehaviour
         // Lights every marker up to and including the current step; the rest get inactiveColor.
         for (int j = 0; j < measureElements.Count; j++)
         {
-            if (j <= _idBonus)
+            if (j <= step)
             {
                 measureElements[j].GetComponent<UI2DSprite>().color = new Color(1f, 1f, 1f, 1f);
             }
