@@ -41,9 +41,7 @@ namespace UnityEngine {
 		internal void Step() {
 			lastStepFrame = Time.frameCount;
 			if (Done) return;
-			bool more;
-			more = routine.MoveNext();
-			if (!more) {
+			if (!routine.MoveNext()) {
 				finished = true;
 				return;
 			}

@@ -32,14 +32,12 @@ namespace UnityEngine {
 			MethodInfo m = Find(c.GetType(), name, args.Length);
 			if (m == null) return null;
 			object[] callArgs = m.GetParameters().Length == 0 ? new object[0] : args;
-			object result;
 			try {
-				result = m.Invoke(c, callArgs);
+				return m.Invoke(c, callArgs);
 			} catch (TargetInvocationException e) {
 				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
 				throw;
 			}
-			return result;
 		}
 
 		public static void Send(Component c, string name, object value) {
