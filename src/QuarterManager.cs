@@ -11,11 +11,11 @@ public class QuarterManager : MonoBehaviour {
 	BoxCollider[] _boxCol;
 	UISprite[] _tex;
 	Transform _transform;
-	Coroutine alpha;
+	Coroutine alphaCoroutine;
 	
 	void Start () {
 		label.alpha = 0;
-		alpha = null;
+		alphaCoroutine = null;
 		_transform = transform;
 		// Arrays have size 5 so indices 1 to 4 match the quarters; slot 0 is left unused.
 		_quarter = new Transform[5];
@@ -46,17 +46,17 @@ public class QuarterManager : MonoBehaviour {
 			_quarter [i].localScale = Vector3.one;
 			_boxCol [i].enabled = true;
 		}
-		alpha = StartCoroutine (FlickAlphaAnimator ());
+		alphaCoroutine = StartCoroutine (FlickAlphaAnimator ());
 	}
 
 	IEnumerator FlickAlphaAnimator () {
 		int k = 0;
-		int stepSing = 1;
+		int stepSign = 1;
 		while (true) {
 
 			// k runs up to 9 and back to 0, so alpha cycles 0.1 to 0.9 over about 1.8 s.
-			if (k > 8) { stepSing = stepSing * (-1); } else if (k < 1) { stepSing = 1; }
-			k += stepSing;
+			if (k > 8) { stepSign = stepSign * (-1); } else if (k < 1) { stepSign = 1; }
+			k += stepSign;
 									
 			for (int a = 1; a < 5; a++) {
 				_tex[a].color = new Color (_tex[a].color.r, _tex[a].color.g, _tex[a].color.b, 0.1f * k);
@@ -87,8 +87,8 @@ public class QuarterManager : MonoBehaviour {
 		
 		// The alpha coroutine is stopped before alpha is reset to 1; otherwise it would overwrite
 		// the reset on its next step.
-		if (alpha != null) {
-			StopCoroutine (alpha);
+		if (alphaCoroutine != null) {
+			StopCoroutine (alphaCoroutine);
 		}
 		for (int j = 1; j < 5; j++) {
 			_tex[j].color = new Color (_tex[j].color.r, _tex[j].color.g, _tex[j].color.b, 1);
@@ -105,11 +105,11 @@ public class QuarterManager : MonoBehaviour {
 	}
 	
 	IEnumerator Flicker (Transform target) {
-		bool booleano = false;
+		bool hidden = false;
 		// 14 toggles at 0.05 s each end on scale one, so the chosen quarter stays visible.
 		for (int k = 1; k < 15; k++) {
-			booleano = !booleano;
-			target.localScale = booleano ? Vector3.zero : Vector3.one;
+			hidden = !hidden;
+			target.localScale = hidden ? Vector3.zero : Vector3.one;
 			yield return new WaitForSeconds(0.05f);
 		}
 		yield return new WaitForFixedUpdate ();
