@@ -36,7 +36,6 @@ public class NameGenerator : MonoBehaviour
         // Falls back to a fixed name when there is no instance or no names.
         if ( (Instance == null) || (Names == null) || (Names.Count == 0)) return "Android";
 
-        string name = Names[Random.Range(0, Names.Count)];
-        return name;
+        return Names[Random.Range(0, Names.Count)];
     }
 }
