@@ -16,7 +16,7 @@ public class ObjectInstantiator : MonoBehaviour
 	/// </summary>
 	protected virtual void Awake ()
     {
-		var p = (int) AppInfo.GetLevel();
+		var p = AppInfo.GetLevel();
 
         InstantiationProperties pr = null;
 		switch (p) {
