@@ -26,7 +26,7 @@ public class InvAttachmentPoint : MonoBehaviour
 			if (mPrefab != null)
 			{
 				Transform t = transform;
-				mChild = Instantiate(mPrefab, t.position, t.rotation) as GameObject;
+				mChild = Instantiate(mPrefab, t.position, t.rotation);
 
 				Transform c = mChild.transform;
 				// Parent first, then reset the local transform so the model sits exactly on the
