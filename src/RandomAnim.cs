@@ -37,15 +37,15 @@ public class RandomAnim : MonoBehaviour
 		GameEventManager.randomButClick -= StopAnim;
 	}
 	
-	IEnumerator ScalePlay (GameObject obj)
+	IEnumerator ScalePlay (GameObject target)
 	{
 		float delay = 0.6f;
 		
 		while (true) 
 		{
-			LeanTween.scale (obj, Vector3.one * 1.1f, delay).setEase (LeanTweenType.easeInOutSine);
+			LeanTween.scale (target, Vector3.one * 1.1f, delay).setEase (LeanTweenType.easeInOutSine);
 			yield return new WaitForSeconds (delay);
-			LeanTween.scale (obj, Vector3.one * 1f, delay).setEase (LeanTweenType.easeInOutSine);
+			LeanTween.scale (target, Vector3.one * 1f, delay).setEase (LeanTweenType.easeInOutSine);
 			yield return new WaitForSeconds (delay);
 		}
 	}

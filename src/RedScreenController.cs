@@ -19,7 +19,7 @@ public class RedScreenController : MonoBehaviour {
 		GameEventManager.cellClick -= HideBlackBack;
 	}
 
-	void HideBlackBack (int i1, int i2) {
+	void HideBlackBack (int x, int y) {
 		// A cell click hides only the backing; the pulse keeps running.
 		HideBG ();
 	}

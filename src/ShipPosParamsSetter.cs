@@ -117,9 +117,9 @@ public class ShipPosParamsSetter : MonoBehaviour
 		}
 	}
 
-	void SetShipActivity (int id, bool b)
+	void SetShipActivity (int id, bool active)
 	{
-		if (b)
+		if (active)
 		{
 			AppInfo.SetShipActiveInGame (id);
 		} else {
