@@ -22,7 +22,7 @@ public class RewardVideoButtonControl : MonoBehaviour
     bool videoReady;
 
     /// <summary>
-    /// Despite the name, oneDay is built from these as a 0 h 2 min cooldown.
+    /// cooldown is built from these as 0 h 2 min.
     /// </summary>
     private const int HOUR = 0;
     private const int MINUTE = 2;
@@ -36,9 +36,9 @@ public class RewardVideoButtonControl : MonoBehaviour
     public static bool canShowBanner = true;
 
     DateTime startTime;
-    TimeSpan currentTime;
+    TimeSpan elapsedTime;
 
-    TimeSpan oneDay;
+    TimeSpan cooldown;
 
     public static bool isPlayReward = false;
 
@@ -66,7 +66,7 @@ public class RewardVideoButtonControl : MonoBehaviour
 
         Debug.Log("reward count=" + rewardValue);
 
-        oneDay = new TimeSpan(HOUR, MINUTE, 0);
+        cooldown = new TimeSpan(HOUR, MINUTE, 0);
 
         ReadTimestamp("videotimerstart");
     }
@@ -128,9 +128,9 @@ public class RewardVideoButtonControl : MonoBehaviour
     void Update()
     {
         ReadTimestamp("videotimerstart");
-        currentTime = DateTime.UtcNow - startTime;
+        elapsedTime = DateTime.UtcNow - startTime;
 
-        if (currentTime >= oneDay)
+        if (elapsedTime >= cooldown)
             IsCooldown = false;
         else
             IsCooldown = true;
@@ -172,7 +172,7 @@ public class RewardVideoButtonControl : MonoBehaviour
             if (gameObject.name != "RewardOfGoldInGame")
             {
                 _off.SetActive(true);
-                timeLabel.text = GetTime(currentTime);
+                timeLabel.text = GetTime(elapsedTime);
             }
         }
     }
@@ -191,7 +191,7 @@ public class RewardVideoButtonControl : MonoBehaviour
 
             AMEvents.Ad.RewardedVideo.Show();
 
-            oneDay = new TimeSpan(HOUR, MINUTE, 0);
+            cooldown = new TimeSpan(HOUR, MINUTE, 0);
 
             StartTime();
 
@@ -234,7 +234,7 @@ public class RewardVideoButtonControl : MonoBehaviour
     private string GetTime(TimeSpan time)
     {
         // Remaining time, e.g. with 35 s elapsed of 2 min this gives 00:01:25.
-        TimeSpan t = oneDay - time;
+        TimeSpan t = cooldown - time;
 
         return string.Format("{0:D2}:{1:D2}:{2:D2}", t.Hours, t.Minutes, t.Seconds);
     }
