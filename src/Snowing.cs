@@ -29,10 +29,10 @@ public class Snowing : MonoBehaviour
 		{
 			GenerateSnowElements(Random.Range(-Screen.height / 2, Screen.height / 2));
 		}
-		StartCoroutine(IE_CreateSnowint());
+		StartCoroutine(IE_CreateSnowing());
 	}
 
-	private IEnumerator IE_CreateSnowint()
+	private IEnumerator IE_CreateSnowing()
 	{
 		yield return new WaitForSeconds(Random.Range(0.4f, 0.6f));
 		if (canCreateSnow)
@@ -43,7 +43,7 @@ public class Snowing : MonoBehaviour
 			{
 				GenerateSnowElements(upBorder.transform.localPosition.y);
 			}
-			StartCoroutine(IE_CreateSnowint());
+			StartCoroutine(IE_CreateSnowing());
 		}
 	}
 
