@@ -13,7 +13,7 @@ public class WallBuilder : MonoBehaviour {
     /// Editor context-menu helpers; a negative amount shrinks every listed widget.
     /// </summary>
     [ContextMenu("InreaseWidth on Amount")]
-    void InreaseWidth()
+    void IncreaseWidth()
     {
         foreach (UIWidget wig in widgetForChange)
         {
@@ -22,7 +22,7 @@ public class WallBuilder : MonoBehaviour {
     }
 
     [ContextMenu("Inreaseheight on Amount")]
-    void Inreaseheight()
+    void IncreaseHeight()
     {
         foreach (UIWidget wig in widgetForChange)
         {
