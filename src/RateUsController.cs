@@ -68,11 +68,11 @@ public class RateUsController : MonoBehaviour
 	{
 		TimeSpanDate = currentDate.Subtract(DateTime.Now);
 		Ready = DateNextDay.CompareTo(DateTime.Now) <= 0;
-		reader();
+		RefreshReady();
 	}
 
 
-	private void reader()
+	private void RefreshReady()
 	{
 		Ready = DateNextDay.CompareTo(DateTime.Now) <= 0;
 	}
