@@ -82,8 +82,7 @@ public class ShipsController : MonoBehaviour {
 	/// <returns>The random ship position.</returns>
 	public Vector3 GetRandomShipPos(){
 		// Offsets the grid centre by up to one unit on x and z, whether or not a ship is there.
-		Vector3 newPos = gridTransform.position + new Vector3(Random.Range(-1f, 1f), 0, Random.Range(-1f, 1f));
-		return newPos;
+		return gridTransform.position + new Vector3(Random.Range(-1f, 1f), 0, Random.Range(-1f, 1f));
 	}
 	
 	/// <summary>
