@@ -21,10 +21,9 @@ public class UpCamera : MonoBehaviour
 	{
 		// Kept so ResetPosition can restore it when ads are disabled.
 		startPosition = transform.localPosition.y;
-		var _width = Screen.width; var _height = Screen.height; 
 		// Width-to-height ratio relative to the 1280x720 landscape screen, as in GameMainRootResize;
 		// e.g. 1280x800 gives 1.6 / 1.78 = 0.9, inside the shifted range.
-		res = _width * 720f / (_height * 1280f);
+		res = Screen.width * 720f / (Screen.height * 1280f);
 		UpPosition();
 	}
 
