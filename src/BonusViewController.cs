@@ -91,7 +91,7 @@ public class BonusViewController : MonoBehaviour
 		// when showAdd is also set.
 		if (count <= 0)
 		{
-			this.bgAdd.SetActive(true && this.showAdd);
+			this.bgAdd.SetActive(this.showAdd);
 			this.bgNormal.SetActive(false);
 			this.bgZero.SetActive(true);
 		}

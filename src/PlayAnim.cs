@@ -19,7 +19,7 @@ public class PlayAnim : MonoBehaviour
 		obj.transform.parent = this.transform.parent;
 		transform.parent = obj.transform;
 
-		StartCoroutine (ScalePlay (obj.gameObject));
+		StartCoroutine (ScalePlay (obj));
 	}
 
 	IEnumerator ScalePlay (GameObject obj)
