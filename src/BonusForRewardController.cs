@@ -303,7 +303,7 @@ public class BonusForRewardController : MonoBehaviour
     private void CalculateFill()
     {
         // Count 0 gives an empty bar and count 9 of max 10 gives 9/9 = 1, full.
-        barFillSprite.fillAmount = (float)countShowingAds / (float)(maxCountShowingAds - 1);
+        barFillSprite.fillAmount = (float)countShowingAds / (maxCountShowingAds - 1);
     }
 
     private void StopAnimation()

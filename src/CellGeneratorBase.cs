@@ -32,7 +32,7 @@ public class CellGeneratorBase : MonoBehaviour
 
         for (int i = 1; i < cells.GetLength(0); i ++) {
             for (int j = 1; j < cells.GetLength(1); j++) {
-                UISprite cell = Instantiate(donor) as UISprite;
+                UISprite cell = Instantiate(donor);
                 cell.transform.parent = parent;
                 // Cell centres measured from the grid centre: w = 300, cw = 30, i = 1 gives 30 -
                 // 15 - 150 = -135.
